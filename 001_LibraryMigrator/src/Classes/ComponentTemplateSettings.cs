@@ -1,0 +1,33 @@
+using System;
+
+namespace LibraryMigrator.Classes
+{
+	public class ComponentTemplateSettings
+	{
+		public ComponentTemplateUsage Usage { get; set; }
+
+		public string LibraryName { get; set; }
+
+		public ComponentTemplateSettings(bool createTemplates)
+		{
+			Usage = createTemplates ? ComponentTemplateUsage.ctuUseIfAvailable : ComponentTemplateUsage.ctuNone;
+		}
+
+		/// <summary>
+		/// Unknown differs from both values the constructor can set.
+		/// </summary>
+		public void Reset()
+		{
+			Usage = ComponentTemplateUsage.ctuUnknown;
+			LibraryName = string.Empty;
+		}
+
+		/// <summary>
+		/// Library names are compared ignoring case. A null argument throws.
+		/// </summary>
+		public bool IsEqual(ComponentTemplateSettings value)
+		{
+			return value.Usage == Usage && string.Equals(value.LibraryName, LibraryName, StringComparison.OrdinalIgnoreCase);
+		}
+	}
+}

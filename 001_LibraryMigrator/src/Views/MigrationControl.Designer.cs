@@ -1,0 +1,8 @@
+namespace LibraryMigrator.Views
+{
+    using CSharpPlugin;
+
+    public partial class MigrationControl : DevExpress.XtraEditors.XtraUserControl
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace LibraryMigrator.Views
+{
+    using System.Windows.Forms;
+    using Classes;
+}
