@@ -1,5 +1,4 @@
 using DXP;
-using LibraryMigrator.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;

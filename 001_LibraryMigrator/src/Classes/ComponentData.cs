@@ -178,7 +178,7 @@ namespace LibraryMigrator.Classes
                     isDescriptionLoaded = true;
                 }
 
-                if (libraryKind == TLibraryKind.eSymbol)
+                if (libraryKind == TLibraryKind.eComponent)
                 {
                     // Load all parameters for Symbols
                     addParameter = true;

@@ -10,7 +10,7 @@ namespace LibraryMigrator.Classes
 
 		public ComponentTemplateSettings(bool createTemplates)
 		{
-			Usage = createTemplates ? ComponentTemplateUsage.ctuUseIfAvailable : ComponentTemplateUsage.ctuNone;
+			Usage = createTemplates ? ComponentTemplateUsage.ctuCreateNew : ComponentTemplateUsage.ctuDoNotCreate;
 		}
 
 		/// <summary>

@@ -623,7 +623,7 @@ namespace LibraryMigrator.Classes
             if (library.Type == SCH.TLibraryType.eTLibDatabase && folderPath.IndexOf(TemplateTableName, StringComparison.OrdinalIgnoreCase) != -1)
                 folderPath = ReplaceString(folderPath, TemplateTableName, library.TableName);
             
-            if (library.Kind == TLibraryKind.eRegular && folderPath.IndexOf(TemplateComponentType, StringComparison.OrdinalIgnoreCase) != -1)
+            if (library.Kind == TLibraryKind.eComponent && folderPath.IndexOf(TemplateComponentType, StringComparison.OrdinalIgnoreCase) != -1)
             {
                 // An explicit componentTypeName wins; otherwise the type is resolved from the
                 // library's component type template and this component's parameters.
@@ -1082,7 +1082,7 @@ namespace LibraryMigrator.Classes
         static public bool IsNeedCreateModels(List<Library> libraryList)
         {
             // Only regular libraries with at least one model need model folders.
-            return libraryList.FirstOrDefault(i => i.Kind == TLibraryKind.eRegular && i.ModelList.Count > 0) != null;
+            return libraryList.FirstOrDefault(i => i.Kind == TLibraryKind.eComponent && i.ModelList.Count > 0) != null;
         }
 
         static public bool CheckComponentTypeName(string value)

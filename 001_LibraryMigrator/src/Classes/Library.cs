@@ -42,7 +42,7 @@ namespace LibraryMigrator.Classes
             this.Type = libraryData.Kind();
             // Only data-file libraries are treated as model libraries. Every other type, including
             // database libraries, counts as symbol/footprint.
-            this.Kind = (this.Type == TLibraryType.eLibDatafile) ? TLibraryKind.eModel : TLibraryKind.eSymbolFootprint;
+            this.Kind = (this.Type == TLibraryType.eLibDatafile) ? TLibraryKind.eModel : TLibraryKind.eComponent;
             this.FilePath = libraryData.FilePath();
             // The table name is set only for database libraries. It stays null otherwise and is
             // passed on that way to LibrarySettings.
@@ -181,7 +181,7 @@ namespace LibraryMigrator.Classes
                     // It's expected that all models in a library have the same type and data file.
                     Model firstModel = model_list.First();
 
-                    String modelLibraryPath = modelLibraryName;
+                    String modelLibraryPath = firstModel.FilePath;
                     String temporaryFolderPath = String.Empty;
                     try
                     {

@@ -74,7 +74,7 @@ namespace LibraryMigrator.Classes
         /// </summary>
         private static ILibraryDataReader GetLibraryDataReader()
         {
-            ILibraryServer server = (ILibraryServer)GlobalVars.Client.GetServerModuleByName("IntegratedLibrary");
+            ILibraryServer server = (ILibraryServer)DXP.GlobalVars.Client.GetServerModuleByName("IntegratedLibrary");
             if (server == null)
             {
                 return null;

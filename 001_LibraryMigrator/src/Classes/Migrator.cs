@@ -9,10 +9,6 @@ using PartCatalog.Contracts;
 using PartCatalog.Contracts.Data;
 using Altium.Common.ServiceModel;
 using ComponentLib;
-using DXP = Altium.Sdk.ExternalInterfaces.Design;
-using PCB = Altium.Sdk.ExternalInterfaces.Pcb;
-using SCH = Altium.Sdk.ExternalInterfaces.Schematic;
-using EDP = Altium.Sdk.ExternalInterfaces.Edp;
 
 namespace LibraryMigrator.Classes
 {
@@ -2893,7 +2889,7 @@ namespace LibraryMigrator.Classes
 
                         var option = new PartChoiceChange
                         {
-                            Action = ActionPartChoice.Upsert,
+                            Action = ActionPartChoice.Added,
                             PartChoice = record
                         };
 
@@ -2936,7 +2932,7 @@ namespace LibraryMigrator.Classes
 
                     var option = new PartChoiceChange
                     {
-                        Action = ActionPartChoice.Upsert,
+                        Action = ActionPartChoice.Added,
                         PartChoice = record
                     };
 

@@ -90,7 +90,7 @@ namespace LibraryMigrator.Views
         {
             // The handler is copied to a local before the null check, so an unsubscribe between
             // the check and the call cannot cause a null call.
-            var handler = fi;
+            var handler = Closing;
             if (handler != null) handler(this, EventArgs.Empty);
         }
 

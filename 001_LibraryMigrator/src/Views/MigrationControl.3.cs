@@ -443,7 +443,7 @@ namespace LibraryMigrator.Views
         {
             foreach (Library library in libraryList)
             {
-                if (library.Kind == TLibraryKind.eSymbol)
+                if (library.Kind == TLibraryKind.eComponent)
                 {
                     VaultComponent vaultComponent = library.MigrateComponentList.FirstOrDefault(i => i.CanBeReleased && !string.IsNullOrEmpty(i.FolderGuid));
                     if (vaultComponent == null) continue;

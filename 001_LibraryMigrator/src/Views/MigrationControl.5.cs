@@ -18,8 +18,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList.Nodes;
-using PartCatalog.Contracts.DataContracts;
-using LibraryMigrator.Controls;
 using System.Drawing;
 using System.Security;
 using Altium.ProjectGate;
@@ -334,7 +332,7 @@ namespace LibraryMigrator.Views
             var fixedColumnNameList = new List<string> { CColumnNameComponentHolder };
             // Nothing is saved when the column dialog reports no change, for example on cancel.
             // The holder column is always passed as fixed.
-            if (!ColumnSettings.ColumnSettings.CustomSettings(gvPreviewComponentList.Columns, string.Empty, fixedColumnNameList))
+            if (!Altium.Controls.ColumnSettings.ColumnSettings.CustomSettings(gvPreviewComponentList.Columns, string.Empty, fixedColumnNameList))
             {                
                 return;
             }

@@ -18,9 +18,7 @@ using DevExpress.XtraTab;
 using DevExpress.XtraTreeList.Nodes;
 
 using LibraryMigrator.Classes;
-using LibraryMigrator.Classes.SqLiteIntId;
 
-using PartCatalog.Contracts.Client;
 
 namespace LibraryMigrator.Views
 {
@@ -727,7 +725,7 @@ namespace LibraryMigrator.Views
             Helper.ShowInComponentLibraryPanel(component.ComponentData.LibraryGuid, component.ComponentData.ComponentGuid);
         }
 
-        private void GvPreviewComponentList_RowCellClick(object sender, RowCellClickEventArgs e)
+        private void GvPreviewComponentList_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
             if (e.Button != MouseButtons.Right)
                 return;

@@ -15,11 +15,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
-using LibraryMigrator.Dialogs;
-using LibraryMigrator.Handlers;
-using LibraryMigrator.Helpers;
-using LibraryMigrator.Utils;
-using LibraryMigrator.Utils.WellKnownConstants;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraGrid.Views.Base;
@@ -28,12 +23,8 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
-using LibraryMigrator.Cache;
 using System.ServiceModel;
-using PartCatalogContracts;
 using Altium.Managers;
-using LibraryMigrator.Utils.Project;
-using LibraryMigrator.Utils.VaultComponents;
 using Parameter = Altium.Vault.Connector.Raven.Api.Parameter;
 
 namespace LibraryMigrator.Views

@@ -17,9 +17,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
 using LibraryMigrator.Classes;
-using LibraryMigrator.Properties;
 
-using Action = LibraryMigrator.Classes.Action;
 #endregion
 
 namespace LibraryMigrator.Views

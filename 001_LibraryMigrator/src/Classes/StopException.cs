@@ -1,0 +1,11 @@
+using System;
+
+namespace LibraryMigrator.Classes
+{
+    /// <summary>
+    /// Thrown at the next check point after the user has stopped a running migration.
+    /// </summary>
+    public class StopException : Exception
+    {
+    }
+}
