@@ -502,11 +502,10 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+}
 
-    /// <summary>
-    /// The arguments of a click on a row cell. One view file names this type without importing
-    /// Views.Grid, so the grid's own RowCellClickEventArgs derives from this one.
-    /// </summary>
+namespace DevExpress.XtraGrid.Views.Grid
+{
     public class RowCellClickEventArgs : MouseEventArgs
     {
         public RowCellClickEventArgs(MouseButtons button, int clicks, int x, int y, int rowHandle, GridColumn column)
@@ -518,17 +517,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int RowHandle { get; }
         public GridColumn Column { get; }
-    }
-}
-
-namespace DevExpress.XtraGrid.Views.Grid
-{
-    public class RowCellClickEventArgs : Base.RowCellClickEventArgs
-    {
-        public RowCellClickEventArgs(MouseButtons button, int clicks, int x, int y, int rowHandle, GridColumn column)
-            : base(button, clicks, x, y, rowHandle, column)
-        {
-        }
     }
 
     public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
