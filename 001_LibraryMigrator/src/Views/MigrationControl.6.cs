@@ -355,7 +355,7 @@ namespace LibraryMigrator.Views
             //Apply settings to all libraries
             if (IsAllLibrariesSettingsSelected())
             {
-                ParameterMapping selectedParameterMapping  = GetSelectedParameterMapping();
+                ParameterMapping selectedParameterMapping  = parameterMappingList?.ElementAtOrDefault(gvParameterMapping.GetDataSourceRowIndex(e.RowHandle));
 
                 // Non-configurable mappings are never copied to the other libraries.
                 if ((selectedParameterMapping == null) || !selectedParameterMapping.IsConfigurable)
