@@ -123,6 +123,20 @@ namespace DevExpress.XtraTreeList
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oldNode, node));
         }
 
+        /// <summary>
+        /// Clicks the node's cell as the user would: a left click focuses the node; then MouseClick
+        /// is raised at the middle of the cell.
+        /// </summary>
+        public void PerformNodeClick(TreeListNode node, MouseButtons button)
+        {
+            if (button == MouseButtons.Left)
+            {
+                FocusedNode = node;
+            }
+            var bounds = node.View?.Bounds ?? Rectangle.Empty;
+            OnMouseClick(new MouseEventArgs(button, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0));
+        }
+
         public TreeListHitInfo CalcHitInfo(Point point)
         {
             var hit = tree.HitTest(point);

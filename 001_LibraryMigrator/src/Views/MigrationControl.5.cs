@@ -395,7 +395,7 @@ namespace LibraryMigrator.Views
                     // made visible again except the holder column and the symbol name column; the
                     // symbol name column is turned on later only if a row needs it.
                     column.Visible = !string.Equals(column.Caption, CColumnNameComponentHolder, StringComparison.OrdinalIgnoreCase)
-                                        && !string.Equals(column.Caption, CColumnNameSymbolName, StringComparison.OrdinalIgnoreCase);
+                                        && !string.Equals(column.FieldName, CColumnNameSymbolName, StringComparison.OrdinalIgnoreCase);
                 }
                 else
                 {

@@ -66,7 +66,7 @@ namespace LibraryMigrator.Views
             // separator is escaped, so "Lib\Caps" turns into ^Lib\\Caps. The match is
             // case-insensitive, so folder paths differing only in case are still treated as the
             // same prefix.
-            var str = "^" + string.Join("\\\\", oldPath.Split('\\'));
+            var str = "^" + Regex.Escape(oldPath);
             var regex = new Regex(str, RegexOptions.IgnoreCase);
             foreach (var componentHolder in componentHolderList)
             {
@@ -75,7 +75,7 @@ namespace LibraryMigrator.Views
                 // "Lib\Capacitors\Ceramic". Later parts of the path are not touched.
                 componentHolder.Component.FolderPath = regex.Replace(
                                                              componentHolder.Component.FolderPath,
-                                                             newPath,
+                                                             newPath.Replace("$", "$$"),
                                                              1);
             }
         }
