@@ -62,8 +62,8 @@ namespace LibraryMigrator.Views
             string newPath,
             List<VaultComponentHolder> componentHolderList)
         {
-            // The old path becomes a pattern anchored at the start of the string. Each backslash
-            // separator is escaped, so "Lib\Caps" turns into ^Lib\\Caps. The match is
+            // The old path becomes a pattern anchored at the start of the string. Every character
+            // with a meaning in a pattern is escaped, so "Lib\Caps" turns into ^Lib\\Caps. The match is
             // case-insensitive, so folder paths differing only in case are still treated as the
             // same prefix.
             var str = "^" + Regex.Escape(oldPath);
