@@ -49,7 +49,7 @@ namespace Example
                 try
                 {
                     var document = module.NewDocument("LibraryMigrator", documentName) as DXP.ServerDocument;
-                    if (document != null && document.ServerEditorForm != null)
+                    if (document != null)
                         Application.Run(document.ServerEditorForm);
                 }
                 catch (Exception ex)
