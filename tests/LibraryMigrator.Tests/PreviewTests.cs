@@ -80,6 +80,15 @@ namespace LibraryMigrator.Tests
                     Assert.Equal("Components(" + name + ")", Folder(window, tree.Nodes[0]));
                     Assert.All(Components(window), i => Assert.Equal("Components\\" + name, i.FolderPath));
                 }
+
+                // A parameter named like a system column gets a column of its own when the folder's list loads again.
+                grid.PerformRowCellClick(0, grid.Columns.Single(i => i.Caption == "Voltage"), MouseButtons.Right);
+                Answer<RenameParameterForm>(form => form.Controls.OfType<TextBox>().Single().Text = "Description", "tsmiRenameParameter", window);
+                tree.PerformNodeClick(tree.Nodes[0], MouseButtons.Left);
+                tree.PerformNodeClick(tree.Nodes[0].Nodes[0], MouseButtons.Left);
+                var columns = grid.Columns.Where(i => i.Caption == "Description").ToList();
+                Assert.Equal(new[] { "Resistor|", "Resistor|", "Capacitor|16V" },
+                    Enumerable.Range(0, grid.RowCount).Select(row => string.Join("|", columns.Select(c => Convert.ToString(grid.GetRowCellValue(row, c))))));
             }, "Passives.SchLib");
         }
 

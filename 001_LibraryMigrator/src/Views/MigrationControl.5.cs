@@ -644,13 +644,14 @@ namespace LibraryMigrator.Views
             return ilContentType.Images[index];
         }
 
-        // Finds column in collection.
+        // Finds column in collection. Parameter columns are made one per exact name, so their
+        // captions are matched exactly; system captions ignore case.
         private GridColumn FindColumn(GridColumnCollection columnList, string caption, bool isSystem)
         {
             for (var i = 0; i < columnList.Count(); i++)
             {
                 var column = columnList[i];
-                if (column.Caption.Equals(caption, StringComparison.OrdinalIgnoreCase))
+                if (column.Caption.Equals(caption, isSystem ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal))
                 {
                     // A column with a Tag counts as a system column and one without as a parameter
                     // column. Only a column whose caption and kind both match is returned.
@@ -663,14 +664,15 @@ namespace LibraryMigrator.Views
             return null;
         }
 
-        // Creates grid columns for the given parameter name list
+        // Creates grid columns for the given parameter name list. A parameter column is named by its
+        // position, so a parameter named like a system column, e.g. Description, gets its own column.
         private void CreateParameterColumns(List<string> parameterNameList, GridColumnCollection columnList, DataTable dataTable)
         {
             foreach (var paramName in parameterNameList)
             {
                 DataColumn column = new DataColumn();
                 column.DataType = typeof(string);
-                column.ColumnName = paramName;
+                column.ColumnName = "Parameter" + dataTable.Columns.Count;
                 column.AutoIncrement = false;
                 column.Caption = paramName;
                 column.ReadOnly = false;
@@ -679,7 +681,7 @@ namespace LibraryMigrator.Views
 
                 var gridColumn = columnList.Add();
                 gridColumn.Caption = paramName;
-                gridColumn.FieldName = paramName;
+                gridColumn.FieldName = column.ColumnName;
                 gridColumn.Width = 100;
                 gridColumn.OptionsColumn.AllowEdit = false;
                 gridColumn.OptionsColumn.AllowFocus = false;
