@@ -112,12 +112,17 @@ namespace LibraryMigrator.Classes
 
             foreach (Library library in this.libraryList)
             {
-                // Counts one step per distinct, non-empty component type name, because
-                // CreateComponentTypes fires once per library.
-                this.allProgressItemsCount += library.MigrateComponentList.Select(i => i.ComponentTypeName).Distinct()
-                    .Where(j => !String.IsNullOrEmpty(j)).Count();
+                // When templates are created, CreateComponentTypes fires once per library that is
+                // not a model library, and ReleaseComponentTemplates once per batch of 25 new
+                // templates.
+                if (library.Kind != TLibraryKind.eModel && Helper.IsNeedCreateTemplates(this.libraryList))
+                {
+                    this.allProgressItemsCount += 1 + (library.ComponentTemplateList.Count(i => !i.IsDuplicate) + 24) / 25;
+                }
 
-                this.allProgressItemsCount += library.ComponentTemplateList.Count;
+                // ReleaseModels fires once per model-library file key that actually releases
+                // something, for component and model libraries alike.
+                var modelKeyCount = library.ModelList.Count(i => !String.IsNullOrEmpty(i.Key) && i.Value.Any(j => j.IsMustBeReleased() && !j.IsDuplicate));
                 
                 switch (library.Kind)
                 {
@@ -126,12 +131,10 @@ namespace LibraryMigrator.Classes
                         // Components are released in batches of 25, with one progress event per
                         // batch. For example, 60 releasable components add 60 / 25 + 1 = 3 steps,
                         // for batches of 25, 25 and 10.
-                        this.allProgressItemsCount += componentList.Count()/25 + 1;
+                        this.allProgressItemsCount += componentList.Count()/25 + 1 + modelKeyCount;
                         break;
                     case TLibraryKind.eModel:
-                        // Model libraries fire one event per model-library file key that actually
-                        // releases something.
-                        this.allProgressItemsCount += library.ModelList.Keys.Count;
+                        this.allProgressItemsCount += modelKeyCount;
                         break;
                 }
             }
@@ -1250,9 +1253,8 @@ namespace LibraryMigrator.Classes
                                 modified = true;
                             }         
            
-                            // Unlike the other parameters, VisibleColumns does not set modified. A
-                            // folder gets it in the update only when another change in the same
-                            // folder also occurred.
+                            // Like the other parameters, VisibleColumns sets modified, so the
+                            // folder is sent with it.
                             if (folder.GetFolderTypeGUID() == CFolderTypeComponentFolderGuid &&
                                 !IsFolderParameterExists(folder, FolderParamVisibleColumns))
                             {
@@ -1268,6 +1270,7 @@ namespace LibraryMigrator.Classes
                                     hashSet.Add(ComponentParamComment);
                                     AddFolderParameter(folder, FolderParamVisibleColumns, 
                                         String.Join(",", hashSet));
+                                    modified = true;
                                 }
                             }
 
