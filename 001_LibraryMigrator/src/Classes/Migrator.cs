@@ -2974,9 +2974,18 @@ namespace LibraryMigrator.Classes
                 if (options.Any())
                 {
                     // A new service channel is made for each batch, using the vault's catalog URL
-                    // and session.
+                    // and session, and closed after it; a failed one is aborted.
                     var svc = this.CreatePartCatalog(vault.GetCatalogURL());
-                    svc.UpsertPartChoices(vault.GetSessionHandle(), options);
+                    try
+                    {
+                        svc.UpsertPartChoices(vault.GetSessionHandle(), options);
+                        ((ICommunicationObject)svc).Close();
+                    }
+                    catch
+                    {
+                        ((ICommunicationObject)svc).Abort();
+                        throw;
+                    }
                 }
             }
             catch(Exception ex)
