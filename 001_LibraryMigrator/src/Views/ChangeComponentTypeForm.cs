@@ -42,16 +42,17 @@ namespace LibraryMigrator.Views
                 return false;
             }
 
-            ChangeComponentTypeForm frm = new ChangeComponentTypeForm(vault, componentHolderList);
-            
-            // FormClosing can cancel the close, so OK means the user also accepted any character
-            // replacement.
-            bool isOk = (frm.ShowDialog() == DialogResult.OK);
-            if (isOk)
+            using (ChangeComponentTypeForm frm = new ChangeComponentTypeForm(vault, componentHolderList))
             {
-                frm.SetComponentType(frm.GetEnteredComponentType(), componentHolderList);
+                // FormClosing can cancel the close, so OK means the user also accepted any character
+                // replacement.
+                bool isOk = (frm.ShowDialog() == DialogResult.OK);
+                if (isOk)
+                {
+                    frm.SetComponentType(frm.GetEnteredComponentType(), componentHolderList);
+                }
+                return isOk;
             }
-            return isOk;
         }
 
         /// <summary>
