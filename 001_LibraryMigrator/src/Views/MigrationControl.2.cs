@@ -625,16 +625,17 @@ namespace LibraryMigrator.Views
         private void BtnAddLibrary_Click(object sender, EventArgs e)
         {
             var extensions = string.Join(";", libraryFileExtensions.Select(s => "*" + s));
-            var ofd = new OpenFileDialog
+            using (var ofd = new OpenFileDialog
             {
                 Multiselect = true,
                 Filter = string.Format("Library files ({0})|{0}", extensions),
                 FilterIndex = 1,
                 RestoreDirectory = true
-            };
-
-            if (ofd.ShowDialog() != DialogResult.OK) return;
-            AddLibrariesToSourceListFromFiles(ofd.FileNames);
+            })
+            {
+                if (ofd.ShowDialog() != DialogResult.OK) return;
+                AddLibrariesToSourceListFromFiles(ofd.FileNames);
+            }
         }
 
         /// <summary>
