@@ -410,9 +410,9 @@ namespace LibraryMigrator.Views
                         break;
                     case ParameterMappingState.pmsModified:
                         e.Appearance.ForeColor = Color.Black;
-                        // A new Font is created from the current one so that only the style
-                        // changes to bold.
-                        e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+                        // A Font is created once from the current one so that only the style
+                        // changes to bold; every modified cell shares it.
+                        e.Appearance.Font = modifiedParameterMappingFont ?? (modifiedParameterMappingFont = new Font(e.Appearance.Font, FontStyle.Bold));
                         break;
                     default:
                         break;

@@ -357,7 +357,7 @@ namespace LibraryMigrator.Views
 
         private void GvNamingTemplates_RowCountChanged(object sender, EventArgs e)
         {
-            var viewInfo = this.gvManufacturerInformation.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
+            var viewInfo = this.gvNamingTemplates.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
             int padding = viewInfo.ActualDataRowMinRowHeight;
             int contentHeight = padding * this.gvNamingTemplates.RowCount;
             int nonTableSize = this.pnlNamingTemplatesHeader.Height + 45;
@@ -441,6 +441,10 @@ namespace LibraryMigrator.Views
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (modifiedParameterMappingFont != null))
+            {
+                modifiedParameterMappingFont.Dispose();
             }
             base.Dispose(disposing);
         }

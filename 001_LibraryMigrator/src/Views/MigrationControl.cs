@@ -135,6 +135,8 @@ namespace LibraryMigrator.Views
         private List<ReportData> reportDataList = new List<ReportData>();
 
         private List<LibraryModel> asyncLoadModelVaultDataList = new List<LibraryModel>();
+
+        private System.Drawing.Font modifiedParameterMappingFont;
         #endregion
 
         private string showInVaultExplorerFolderGuid = String.Empty; // для работы кнопки "Show in Vault Explorer"
