@@ -23,7 +23,7 @@ namespace LibraryMigrator.Tests
         }
 
         [Fact]
-        public void PartChoiceChangesRoundTripUnderTheContractNamespace()
+        public void PartChoiceChangesAndSearchFiltersRoundTripUnderTheContractNamespace()
         {
             var changes = new List<PartChoiceChange>
             {
@@ -44,6 +44,13 @@ namespace LibraryMigrator.Tests
             Assert.Equal("LM358", copy[0].PartChoice.Mpn);
             Assert.Equal(ActionPartChoice.Removed, copy[1].Action);
             Assert.Equal("C2", copy[1].PartChoice.ComponentGuid);
+
+            // A search filter combines its members.
+            var requestSerializer = new DataContractSerializer(typeof(PartSearchRequest));
+            stream = new MemoryStream();
+            requestSerializer.WriteObject(stream, new PartSearchRequest { FilterPartItem = FilterPartItem.InStock | FilterPartItem.Rohs });
+            stream.Position = 0;
+            Assert.Equal(FilterPartItem.InStock | FilterPartItem.Rohs, ((PartSearchRequest)requestSerializer.ReadObject(stream)).FilterPartItem);
         }
     }
 }

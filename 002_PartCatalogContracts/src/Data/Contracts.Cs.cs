@@ -36,9 +36,10 @@ namespace PartCatalog.Contracts.Data
 
     /// <summary>
     /// Each non-zero member occupies its own bit (InStock 1, Rohs 2, LeadFree 4), and None is 0
-    /// with no bit set. The contract serializer writes enum members by name, so renaming a member
-    /// changes what goes over the wire.
+    /// with no bit set; members combine, e.g. InStock | Rohs. The contract serializer writes enum
+    /// members by name, so renaming a member changes what goes over the wire.
     /// </summary>
+    [Flags]
     [DataContract(Namespace = Constants.ContractNamespace)]
     public enum FilterPartItem
     {
