@@ -34,6 +34,14 @@ namespace PartCatalog.Contracts.Fault
 
         [DataMember]
         public string Message { get; set; }
+
+        /// <summary>
+        /// The fault reason is built from this text: the message.
+        /// </summary>
+        public override string ToString()
+        {
+            return Message;
+        }
     }
 
     #endregion
@@ -67,8 +75,8 @@ namespace PartCatalog.Contracts.Fault
     }
 
     /// <summary>
-    /// The fault reason is the detail's ToString(). ParameterFault overrides it to give "operation
-    /// - message". Other faults use the default object ToString, which returns the type name.
+    /// The fault reason is the detail's ToString(): its message, or "operation - message" for a
+    /// ParameterFault.
     /// </summary>
     public class BaseFaultException<T> : System.ServiceModel.FaultException<T> where T : BaseFault
     {
@@ -151,12 +159,12 @@ namespace PartCatalog.Contracts.Fault
         }
 
         /// <summary>
-        /// The value is 401, the same as for authentication faults, so the status code alone does
-        /// not tell the two apart.
+        /// The value is 403: the user is known but lacks the rights, unlike an authentication
+        /// fault's 401.
         /// </summary>
         public static HttpStatusCode ErrorHttpStatusCode
         {
-            get { return HttpStatusCode.Unauthorized; }
+            get { return HttpStatusCode.Forbidden; }
         }
     }
 
