@@ -159,12 +159,12 @@ namespace PartCatalog.Contracts.Fault
         }
 
         /// <summary>
-        /// The value is 403: the user is known but lacks the rights, unlike an authentication
-        /// fault's 401.
+        /// The value is 401, the same as for authentication faults, so the status code alone does
+        /// not tell the two apart.
         /// </summary>
         public static HttpStatusCode ErrorHttpStatusCode
         {
-            get { return HttpStatusCode.Forbidden; }
+            get { return HttpStatusCode.Unauthorized; }
         }
     }
 
