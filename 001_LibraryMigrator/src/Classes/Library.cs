@@ -595,7 +595,7 @@ namespace LibraryMigrator.Classes
                 return;
             }
 
-            List<PartChoiceFieldMap> autoMappedPartChoiceFieldList = PartChioceParameterAnalyzer.GetAutoMappedPartChoiceFieldList(this.GetParamNameList());
+            List<PartChoiceFieldMap> autoMappedPartChoiceFieldList = PartChoiceParameterAnalyzer.GetAutoMappedPartChoiceFieldList(this.GetParamNameList());
             if ((autoMappedPartChoiceFieldList != null) && autoMappedPartChoiceFieldList.Any())
             {
                 Settings.PartChoiceFieldMapList.AddRange(autoMappedPartChoiceFieldList);

@@ -8,7 +8,7 @@ namespace LibraryMigrator.Classes
     /// Pairs name fields with part-number fields by matching parameter names against fixed masks,
     /// so part choices can be mapped without user input.
     /// </summary>
-    public static class PartChioceParameterAnalyzer
+    public static class PartChoiceParameterAnalyzer
     {
         /// <summary>
         /// Masks are compared case-insensitively, and each one may be followed by a separator and a
@@ -207,7 +207,7 @@ namespace LibraryMigrator.Classes
         /// </summary>
         public static List<PartChoiceFieldMap> GetAutoMappedPartChoiceFieldList(List<string> paramNameList)
         {
-            List<PartChoiceFieldMap> formattedPrintModelList = new List<PartChoiceFieldMap>();
+            List<PartChoiceFieldMap> partChoiceFieldMapList = new List<PartChoiceFieldMap>();
 
             // Analyse supplier info
             var supplierNameParamList = AnalyseParameters(paramNameList, supplyChainSupplierNameFieldMaskList, supplyChainFieldSeparatorList);
@@ -231,7 +231,7 @@ namespace LibraryMigrator.Classes
                         ManufacturerOrSupplierPartNumberFieldName = matchedSupplierPartNumberParam.ParameterName
                     };
 
-                    formattedPrintModelList.Add(partChoiceFieldMap);
+                    partChoiceFieldMapList.Add(partChoiceFieldMap);
                 }
             }
 
@@ -256,7 +256,7 @@ namespace LibraryMigrator.Classes
                         ManufacturerOrSupplierPartNumberFieldName = matchedManufacturerPartNumberParam.ParameterName
                     };
 
-                    formattedPrintModelList.Add(partChoiceFieldMapManufacturer);
+                    partChoiceFieldMapList.Add(partChoiceFieldMapManufacturer);
                 }
             }
 
@@ -282,11 +282,11 @@ namespace LibraryMigrator.Classes
                         ManufacturerOrSupplierPartNumberFieldName = matchedManufacturerPartNumberParamExt.ParameterName
                     };
 
-                    formattedPrintModelList.Add(partChoiceFieldMapManufacturerExt);
+                    partChoiceFieldMapList.Add(partChoiceFieldMapManufacturerExt);
                 }
             }
 
-            return formattedPrintModelList;
+            return partChoiceFieldMapList;
         }
 
     }
