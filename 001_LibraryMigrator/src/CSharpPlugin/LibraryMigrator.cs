@@ -34,8 +34,7 @@ namespace CSharpPlugin
 		public Object InvokePluginFactory(IClient AClient)
 		{   
 			// create the server module passing the name as it is defined for the module in your .PrjScr
-			PluginServerModule ServerModule = new PluginServerModule(AClient, "LibraryMigrator");
-			return ServerModule;
+			return new PluginServerModule(AClient, "LibraryMigrator");
 		}
 	}
 
@@ -121,7 +120,7 @@ namespace CSharpPlugin
                     return null;
                 }                
 		    }
-            return document ?? (CreateServerDocument(kind, libFile, libGuid));
+            return document ?? CreateServerDocument(kind, libFile, libGuid);
 		}
 
         private IServerDocument CreateServerDocument(String kind, String fileName, string libGuid)

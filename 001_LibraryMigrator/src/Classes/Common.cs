@@ -15,9 +15,8 @@ namespace LibraryMigrator.Classes
         {
             if (!success)
             {
-                string description2 = (string.IsNullOrWhiteSpace(description) ? "A problem has occurred talking to your release vault:" : description);
-                description2 = description2 + " " + message;
-                throw new Exception(description2);
+                string text = (string.IsNullOrWhiteSpace(description) ? "A problem has occurred talking to your release vault:" : description);
+                throw new Exception(text + " " + message);
             }
         }
         public static void HandleVaultResult(IEDM_Result result, string description)
@@ -25,17 +24,17 @@ namespace LibraryMigrator.Classes
             // A null result throws here before any member is used.
             if (result == null)
             {
-                LibraryMigrator.Classes.Common.HandleVaultResult(false, "No response received.", description);
+                HandleVaultResult(false, "No response received.", description);
             }
-            LibraryMigrator.Classes.Common.HandleVaultResult(result.GetSuccess(), result.GetMessage(), description);
+            HandleVaultResult(result.GetSuccess(), result.GetMessage(), description);
         }
         public static void HandleVaultResult(IEDM_AsyncResult result, string description)
         {
             if (result == null)
             {
-                LibraryMigrator.Classes.Common.HandleVaultResult(false, "No response received.", description);
+                HandleVaultResult(false, "No response received.", description);
             }
-            LibraryMigrator.Classes.Common.HandleVaultResult(IEDM_AsyncResultHelper.GetOutput(result), description);
+            HandleVaultResult(IEDM_AsyncResultHelper.GetOutput(result), description);
         }
         /// <summary>
         /// Checks the inner result and its first error message first. The outer async result is
@@ -45,17 +44,17 @@ namespace LibraryMigrator.Classes
         {
             if (result != null && IEDM_AsyncBasicResultHelper.GetResult(result) != null)
             {
-                LibraryMigrator.Classes.Common.HandleVaultResult(IEDM_AsyncBasicResultHelper.GetResult(result).GetSuccess(), IEDM_AsyncBasicResultHelper.GetResult(result).GetFirstErrorMessage(), description);
+                HandleVaultResult(IEDM_AsyncBasicResultHelper.GetResult(result).GetSuccess(), IEDM_AsyncBasicResultHelper.GetResult(result).GetFirstErrorMessage(), description);
             }
-            LibraryMigrator.Classes.Common.HandleVaultResult(result, description);
+            HandleVaultResult(result, description);
         }
         public static void HandleFirstEditResult(IEDM_AsyncSimpleResult result, string description)
         {
             if (result != null && IEDM_AsyncSimpleResultHelper.GetResult(result) != null)
             {
-                LibraryMigrator.Classes.Common.HandleVaultResult(IEDM_AsyncSimpleResultHelper.GetResult(result).GetSuccess(), IEDM_AsyncSimpleResultHelper.GetResult(result).GetMessage(), description);
+                HandleVaultResult(IEDM_AsyncSimpleResultHelper.GetResult(result).GetSuccess(), IEDM_AsyncSimpleResultHelper.GetResult(result).GetMessage(), description);
             }
-            LibraryMigrator.Classes.Common.HandleVaultResult(result, description);
+            HandleVaultResult(result, description);
         }
         /// <summary>
         /// Returns empty when no mapping exists, the source is blank, or the source parameter is

@@ -257,8 +257,8 @@ namespace LibraryMigrator.Classes
             if (!string.IsNullOrEmpty(parameters))
             {
                 string modelParameters = parameters.Replace("[]", "|").Replace("{}", "=");
-                string[] sourceNumber = modelParameters.Split('|');
-                foreach (string param in sourceNumber)
+                string[] entries = modelParameters.Split('|');
+                foreach (string param in entries)
                 {
                     if (string.IsNullOrEmpty(param))
                     {
@@ -280,8 +280,7 @@ namespace LibraryMigrator.Classes
                         paramName = paramName.Substring(1, paramName.Length - 1);
                     }
 
-                    KeyValuePair<string, string> p = new KeyValuePair<string, string>(paramName, elements[1]);
-                    keyValuePairs.Add(p);
+                    keyValuePairs.Add(new KeyValuePair<string, string>(paramName, elements[1]));
                 }
             }
             return keyValuePairs;

@@ -3,8 +3,8 @@ using System.Drawing;
 namespace LibraryMigrator.Classes
 {
 	/// <summary>
-	/// Display row for one component being migrated, with its source library path and vault
-	/// location.
+	/// Display row for one model of the selected component, with its source library path and
+	/// vault item and folder.
 	/// </summary>
 	public class ComponentModelInfo
 	{

@@ -1,14 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-using CSharpPlugin;
-
-
-
 namespace LibraryMigrator.Classes
 {
     /// <summary>
-    /// Opens the migration dialog for the library request named in the add-in's parameter string.
+    /// Opens the migration dialog for the library whose GUID the command's parameter string names
+    /// as "ImportLibraryGuid".
     /// </summary>
     public class Presenter
     {
@@ -17,16 +14,16 @@ namespace LibraryMigrator.Classes
             // Any failure is shown to the user in a message box instead of reaching the host.
             try
             {
-                string requestIdFilePath = string.Empty;
-                // If "ImportLibraryGuid" is absent, the path stays empty and the dialog is still
-                // opened with an empty request.
-                DXP.Utils.GetParamterValue(parameters, "ImportLibraryGuid", ref requestIdFilePath);
-                Views.MainServerDialogForm dialog = new Views.MainServerDialogForm(requestIdFilePath);
+                string importLibraryGuid = string.Empty;
+                // If "ImportLibraryGuid" is absent, the GUID stays empty and the dialog lists every
+                // registered library.
+                DXP.Utils.GetParamterValue(parameters, "ImportLibraryGuid", ref importLibraryGuid);
+                Views.MainServerDialogForm dialog = new Views.MainServerDialogForm(importLibraryGuid);
                 dialog.ShowDialog();
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
     }

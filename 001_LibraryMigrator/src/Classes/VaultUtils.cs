@@ -11,11 +11,11 @@ namespace LibraryMigrator.Classes
         /// </summary>
         public static IEDM_AsyncCallback CreateAsyncCallback(VaultCallbackHandler handler)
         {
-            var result = new AsyncVaultCallback();
+            var callback = new AsyncVaultCallback();
 
-            result.OnRecieveResult += handler;
+            callback.OnReceiveResult += handler;
 
-            return result;
+            return callback;
         }
     }
 
@@ -25,14 +25,14 @@ namespace LibraryMigrator.Classes
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     public class AsyncVaultCallback : IEDM_AsyncCallback
     {
-        public event VaultCallbackHandler OnRecieveResult;
+        public event VaultCallbackHandler OnReceiveResult;
 
-        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.Runtime.InteropServices.DispId(1664)]
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), DispId(1664)]
         public void HandleResult(object argResult)
         {
-            if (this.OnRecieveResult!=null)
+            if (this.OnReceiveResult!=null)
             {
-                this.OnRecieveResult(argResult);
+                this.OnReceiveResult(argResult);
             }
         }
     }
