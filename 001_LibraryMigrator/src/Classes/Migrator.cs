@@ -101,7 +101,7 @@ namespace LibraryMigrator.Classes
 
         /// <summary>
         /// Estimates the total number of progress steps before any work starts. Each
-        /// FireNextProgresEvent call advances one step, so the sum here should track where those
+        /// FireNextProgressEvent call advances one step, so the sum here should track where those
         /// calls are made.
         /// </summary>
         private void InitProgressHandler()
@@ -117,7 +117,7 @@ namespace LibraryMigrator.Classes
                 // templates.
                 if (library.Kind != TLibraryKind.eModel && Helper.IsNeedCreateTemplates(this.libraryList))
                 {
-                    this.allProgressItemsCount += 1 + (library.ComponentTemplateList.Count(i => !i.IsDuplicate) + 24) / 25;
+                    this.allProgressItemsCount += 1 + (library.ComponentTemplateList.Count(i => !i.IsDuplicate) + Helper.BatchSize - 1) / Helper.BatchSize;
                 }
 
                 // ReleaseModels fires once per model-library file key that actually releases
@@ -131,7 +131,7 @@ namespace LibraryMigrator.Classes
                         // Components are released in batches of 25, with one progress event per
                         // batch. For example, 60 releasable components add 60 / 25 + 1 = 3 steps,
                         // for batches of 25, 25 and 10.
-                        this.allProgressItemsCount += componentList.Count()/25 + 1 + modelKeyCount;
+                        this.allProgressItemsCount += componentList.Count()/Helper.BatchSize + 1 + modelKeyCount;
                         break;
                     case TLibraryKind.eModel:
                         this.allProgressItemsCount += modelKeyCount;
@@ -143,7 +143,7 @@ namespace LibraryMigrator.Classes
             this.progressStarted = DateTime.Now;
         }
 
-        private void FireNextProgresEvent()
+        private void FireNextProgressEvent()
         {
             this.currentProgressItem++;
 
@@ -281,7 +281,7 @@ namespace LibraryMigrator.Classes
             {
                 // ModelList keys are file paths, so the extension decides which model content type
                 // is required.
-                var schFileName = library.ModelList.Keys.Select(i => i).FirstOrDefault(j => String.Equals(Path.GetExtension(j),
+                var schFileName = library.ModelList.Keys.FirstOrDefault(j => String.Equals(Path.GetExtension(j),
                     ".SCHLIB", StringComparison.OrdinalIgnoreCase));
                 if (!String.IsNullOrEmpty(schFileName))
                 {
@@ -293,7 +293,7 @@ namespace LibraryMigrator.Classes
 
             foreach (var library in this.libraryList)
             {
-                var pcbFileName = library.ModelList.Keys.Select(i => i).FirstOrDefault(j => String.Equals(Path.GetExtension(j),
+                var pcbFileName = library.ModelList.Keys.FirstOrDefault(j => String.Equals(Path.GetExtension(j),
                     ".PCBLIB", StringComparison.OrdinalIgnoreCase));
                 if (!String.IsNullOrEmpty(pcbFileName))
                 {
@@ -305,7 +305,7 @@ namespace LibraryMigrator.Classes
 
             foreach (var library in this.libraryList)
             {
-                var simmodelFileName = library.ModelList.Keys.Select(i => i).FirstOrDefault(j => String.Equals(Path.GetExtension(j),
+                var simmodelFileName = library.ModelList.Keys.FirstOrDefault(j => String.Equals(Path.GetExtension(j),
                     ".SIMMODEL", StringComparison.OrdinalIgnoreCase));
                 if (!String.IsNullOrEmpty(simmodelFileName))
                 {
@@ -865,7 +865,7 @@ namespace LibraryMigrator.Classes
 
                 reportData.SetStateSuccess();
                 UpdateReport(reportData);
-                FireNextProgresEvent();
+                FireNextProgressEvent();
             }
             catch (StopException)
             {
@@ -920,9 +920,9 @@ namespace LibraryMigrator.Classes
                 var modelFolderList = new Dictionary<string, List<LibraryModel>>();
                 List<LibraryModel> modelList;
 
-                foreach (var modelKind in library.ModelList.Keys)
+                foreach (var modelLibraryName in library.ModelList.Keys)
                 {
-                    foreach (var model in library.ModelList[modelKind])
+                    foreach (var model in library.ModelList[modelLibraryName])
                     {
                         // Duplicate models and models with no folder path get no folder. Models
                         // are grouped by path, so each path is created once.
@@ -1211,18 +1211,18 @@ namespace LibraryMigrator.Classes
                     }
                 }
 
-                var escaption = vault.GetVaultGUID();
+                var vaultGuid = vault.GetVaultGUID();
 
                 int index = 0;
                 var list = DXP.IEDMS_VaultHelper.CreateInterfaceList(vault);
                 // Works on 25 folders at a time. For example, 60 folders give batches of 25, 25
                 // and 10.
-                var folderPosition = folderList.Take(25).ToList();
-                while (folderPosition.Count > 0)
+                var folderBatch = folderList.Take(Helper.BatchSize).ToList();
+                while (folderBatch.Count > 0)
                 {                   
                     list.Clear();
                     // The folders are fetched by a single "|"-joined GUID string.
-                    var guidList = String.Join("|", folderPosition.Select(i => i.Key).ToArray());
+                    var guidList = String.Join("|", folderBatch.Select(i => i.Key).ToArray());
                     var loadResult = vault.GetFoldersByGUID(
                         guidList, 
                         false, 
@@ -1235,7 +1235,7 @@ namespace LibraryMigrator.Classes
                         throw new Exception(loadResult.GetResult().GetMessage());
                     }
 
-                    foreach (var folderItem in folderPosition)
+                    foreach (var folderItem in folderBatch)
                     {
                         DXP.IULB_FolderParameter param = null;
                         var modified = false;
@@ -1247,7 +1247,7 @@ namespace LibraryMigrator.Classes
                                 folderItem.Value.ComponentTemplateLink != null &&
                                 !IsFolderParameterExists(folder, CTemplateRevisionGUID))
                             {
-                                AddFolderParameter(folder, CTemplateVaultGUID, escaption);
+                                AddFolderParameter(folder, CTemplateVaultGUID, vaultGuid);
                                 AddFolderParameter(folder, CTemplateItemGUID, folderItem.Value.ComponentTemplateLink.ItemGuid);
                                 AddFolderParameter(folder, CTemplateRevisionGUID, folderItem.Value.ComponentTemplateLink.RevisionGuid);
                                 modified = true;
@@ -1349,7 +1349,7 @@ namespace LibraryMigrator.Classes
 
                     // index counts finished batches. When the skip passes the end, the list is
                     // empty and the loop ends.
-                    folderPosition = folderList.Skip(index * 25).Take(25).ToList();
+                    folderBatch = folderList.Skip(index * Helper.BatchSize).Take(Helper.BatchSize).ToList();
                 }
 
                 reportData.SetStateSuccess();
@@ -1485,10 +1485,10 @@ namespace LibraryMigrator.Classes
                 item.SetShortcut(String.Empty);
                 item.SetAccessType(0);
 
-                var jsonSerializer1 = new DataContractJsonSerializer(typeof(List<string>));
+                var componentTypesSerializer = new DataContractJsonSerializer(typeof(List<string>));
                 using (var stream = new MemoryStream())
                 {
-                    jsonSerializer1.WriteObject(stream, componentTypeList);
+                    componentTypesSerializer.WriteObject(stream, componentTypeList);
                     // The stream is rewound after writing so that the reader returns the JSON that
                     // was just written.
                     stream.Position = 0;
@@ -1496,10 +1496,10 @@ namespace LibraryMigrator.Classes
                     item.SetComponentTypes(reader.ReadToEnd());
                 }
 
-                var jsonSerializer2 = new DataContractJsonSerializer(typeof(List<SearchFolder>));
+                var foldersSerializer = new DataContractJsonSerializer(typeof(List<SearchFolder>));
                 using (var stream = new MemoryStream())
                 {
-                    jsonSerializer2.WriteObject(stream, folders);
+                    foldersSerializer.WriteObject(stream, folders);
                     stream.Position = 0;
                     var reader = new StreamReader(stream);
                     item.SetFolders(reader.ReadToEnd());
@@ -1529,10 +1529,10 @@ namespace LibraryMigrator.Classes
                     index++;
                 }
 
-                var jsonSerializer3 = new DataContractJsonSerializer(typeof(List<SearchParameter>));
+                var parametersSerializer = new DataContractJsonSerializer(typeof(List<SearchParameter>));
                 using (var stream = new MemoryStream())
                 {
-                    jsonSerializer3.WriteObject(stream, parameters);
+                    parametersSerializer.WriteObject(stream, parameters);
                     stream.Position = 0;
                     var reader = new StreamReader(stream);
                     item.SetParameters(reader.ReadToEnd());
@@ -1627,23 +1627,23 @@ namespace LibraryMigrator.Classes
                 var progressIndex = 0;               
                 var designDataReleaseManager = DXP.GlobalVars.EDesignData.GetState_ReleaseManager();                               
                 
-                foreach (var modelLibraryKind in library.ModelList.Keys)
+                foreach (var modelLibraryName in library.ModelList.Keys)
                 {
                     this.CheckStopped();
                     progressIndex++;
 
                     // Empty keys are counted for progress but release nothing.
-                    if (!String.IsNullOrEmpty(modelLibraryKind))
+                    if (!String.IsNullOrEmpty(modelLibraryName))
                     {
                         reportData.SetStateInProgress(progressIndex, library.ModelList.Keys.Count);
                         UpdateReport(reportData);
 
-                        var isDuplicateModelList = library.ModelList[modelLibraryKind]
+                        var duplicateModelList = library.ModelList[modelLibraryName]
                             .Where(i => i.IsMustBeReleased() && i.IsDuplicate).ToList();
 
-                        if (isDuplicateModelList.Any())
+                        if (duplicateModelList.Any())
                         {
-                            foreach (var model in isDuplicateModelList)
+                            foreach (var model in duplicateModelList)
                             {
                                 var reportDataModel = CreateReportData("Release model", model.Name, 
                                     model.ItemHrid, "Already released. Used existing.");
@@ -1660,7 +1660,7 @@ namespace LibraryMigrator.Classes
                             }
                         }
 
-                        var modelList = library.ModelList[modelLibraryKind]
+                        var modelList = library.ModelList[modelLibraryName]
                             .Where(i => i.IsMustBeReleased() && !i.IsDuplicate)
                             .ToList();
 
@@ -1677,7 +1677,7 @@ namespace LibraryMigrator.Classes
 
                                 // The key is the library file path, and its extension picks the
                                 // release routine. Any other extension throws.
-                                var ext = Path.GetExtension(modelLibraryKind).ToLower();
+                                var ext = Path.GetExtension(modelLibraryName).ToLower();
                                 switch (ext)
                                 {
                                     case ".schlib":       
@@ -1685,13 +1685,13 @@ namespace LibraryMigrator.Classes
                                             String.Empty, String.Empty, String.Empty);
                                         try
                                         {
-                                            reportDataSchlib.SourceEntity = modelLibraryKind;
+                                            reportDataSchlib.SourceEntity = modelLibraryName;
                                             reportDataSchlib.SetStateInProgress();
                                             UpdateReport(reportDataSchlib);
 
                                             // A .schlib or .pcblib is one file for all its models,
                                             // so the file of the first model is copied once.
-                                            var tmpFullFileName = Path.Combine(tmpFolderPath, Path.GetFileName(modelLibraryKind));
+                                            var tmpFullFileName = Path.Combine(tmpFolderPath, Path.GetFileName(modelLibraryName));
                                             var libraryModel = modelList[0];
                                             // Content kept in the virtual file system is exported
                                             // to disk, because the release routines load from a
@@ -1740,12 +1740,12 @@ namespace LibraryMigrator.Classes
                                             String.Empty, String.Empty, String.Empty);
                                         try
                                         {
-                                            reportDataPcblib.SourceEntity = modelLibraryKind;
+                                            reportDataPcblib.SourceEntity = modelLibraryName;
                                             reportDataPcblib.SetStateInProgress();
                                             UpdateReport(reportDataPcblib);
 
                                             var tmpFullFileName = Path.Combine(tmpFolderPath, 
-                                                Path.GetFileName(modelLibraryKind));
+                                                Path.GetFileName(modelLibraryName));
                                             var libraryModel = modelList[0];
                                             if (libraryModel.ModelData.IsVFSFile())
                                             {
@@ -1794,7 +1794,7 @@ namespace LibraryMigrator.Classes
                                             reportDataSimModels.SetStateInProgress();
                                             UpdateReport(reportDataSimModels);
 
-                                            var modelList1 = new List<KeyValuePair<string, LibraryModel>>();
+                                            var modelFileList = new List<KeyValuePair<string, LibraryModel>>();
 
                                             // Each simulation model gets its own numbered
                                             // subfolder, for example tmp\0 and tmp\1, so models
@@ -1809,12 +1809,12 @@ namespace LibraryMigrator.Classes
                                                 // then gets no model file name.
                                                 if (!String.IsNullOrEmpty(libraryModel.ModelData.FilePath()))
                                                 {
-                                                    var tmpFolderPath1 = Path.Combine(tmpFolderPath, i.ToString());
-                                                    if (!Directory.Exists(tmpFolderPath1))
+                                                    var modelFolderPath = Path.Combine(tmpFolderPath, i.ToString());
+                                                    if (!Directory.Exists(modelFolderPath))
                                                     {
-                                                        Directory.CreateDirectory(tmpFolderPath1);
+                                                        Directory.CreateDirectory(modelFolderPath);
                                                     }
-                                                    fileName = Path.Combine(tmpFolderPath1,
+                                                    fileName = Path.Combine(modelFolderPath,
                                                         Path.GetFileName(libraryModel.ModelData.FilePath()));
                                                     if (libraryModel.ModelData.IsVFSFile())
                                                     {
@@ -1829,12 +1829,12 @@ namespace LibraryMigrator.Classes
                                                         File.Copy(libraryModel.ModelData.FilePath(), fileName);
                                                     }
                                                 }
-                                                modelList1.Add(new KeyValuePair<string, LibraryModel>(fileName, libraryModel));
+                                                modelFileList.Add(new KeyValuePair<string, LibraryModel>(fileName, libraryModel));
                                                 i++;
                                             }
 
                                             var res = ReleaseSimModelLibraries(this.vault, designDataReleaseManager,
-                                                modelList1);
+                                                modelFileList);
                                             if (res)
                                             {
                                                 reportDataSimModels.SetStateSuccess();
@@ -1874,7 +1874,7 @@ namespace LibraryMigrator.Classes
 
                             // Fires once per file key that released something, matching the count
                             // made in InitProgressHandler.
-                            FireNextProgresEvent();
+                            FireNextProgressEvent();
                             Helper.FreeUnusedSDKObjects();
                         }
                     }                  
@@ -2068,25 +2068,25 @@ namespace LibraryMigrator.Classes
                 reportData.SetStateInProgress();
                 UpdateReport(reportData);
 
-                var escaption = vault.GetVaultGUID();
+                var vaultGuid = vault.GetVaultGUID();
 
                 int index = 0;
-                var componentPosition = components.Take(25).ToList();
+                var componentBatch = components.Take(Helper.BatchSize).ToList();
 
-                while (componentPosition.Count > 0)
+                while (componentBatch.Count > 0)
                 {
                     reportDataList.Clear();
                     // Shows the range of the current batch. For example, the second batch of 60
                     // components shows "26 - 50 of 60".
                     reportData.Details = String.Format("In Progress ({0} - {1} of {2})", 
-                        index * 25 + 1, index * 25 + componentPosition.Count, components.Count);
+                        index * Helper.BatchSize + 1, index * Helper.BatchSize + componentBatch.Count, components.Count);
                     UpdateReport(reportData);
 
                     var script = DXP.IEDMS_VaultHelper.CreateScript(vault);
                     script.StartAtomicGroup("Release");
                     var tagList = DXP.IEDMS_VaultHelper.CreateInterfaceList(vault);
 
-                    foreach (var component in componentPosition)
+                    foreach (var component in componentBatch)
                     {
                         // A new revision GUID per component. It becomes InternalId2, so
                         // revision-level errors can be mapped back to this row.
@@ -2155,8 +2155,8 @@ namespace LibraryMigrator.Classes
                             {
                                 var itemRevisionLink = DXP.IEDMS_VaultHelper.CreateItemRevisionLink(this.vault);
                                 itemRevisionLink.SetGUID(Guid.NewGuid().ToString().ToUpper());
-                                itemRevisionLink.SetParentVaultGUID(escaption);
-                                itemRevisionLink.SetChildVaultGUID(escaption);
+                                itemRevisionLink.SetParentVaultGUID(vaultGuid);
+                                itemRevisionLink.SetChildVaultGUID(vaultGuid);
                                 itemRevisionLink.SetParentItemRevisionGUID(componentItemRevisionGuid);
                                 itemRevisionLink.SetChildItemRevisionGUID(model.RevisionGuid);
 
@@ -2183,8 +2183,8 @@ namespace LibraryMigrator.Classes
                         {
                             var itemRevisionLink = DXP.IEDMS_VaultHelper.CreateItemRevisionLink(this.vault);
                             itemRevisionLink.SetGUID(Guid.NewGuid().ToString().ToUpper());
-                            itemRevisionLink.SetParentVaultGUID(escaption);
-                            itemRevisionLink.SetChildVaultGUID(escaption);
+                            itemRevisionLink.SetParentVaultGUID(vaultGuid);
+                            itemRevisionLink.SetChildVaultGUID(vaultGuid);
                             itemRevisionLink.SetParentItemRevisionGUID(componentItemRevisionGuid);
                             itemRevisionLink.SetChildItemRevisionGUID(component.TemplateLink.RevisionGuid);
                             itemList.Add(itemRevisionLink);
@@ -2266,9 +2266,9 @@ namespace LibraryMigrator.Classes
                     }
 
                     index++;
-                    componentPosition = components.Skip(index * 25).Take(25).ToList();
+                    componentBatch = components.Skip(index * Helper.BatchSize).Take(Helper.BatchSize).ToList();
                   
-                    FireNextProgresEvent();
+                    FireNextProgressEvent();
 
                     Helper.FreeUnusedSDKObjects();
                 }
@@ -2343,7 +2343,7 @@ namespace LibraryMigrator.Classes
 
                                 // Sends a full batch of 25 as soon as it fills, then reuses the
                                 // list.
-                                if (releaseEntityDataList.GetCount() == 25)
+                                if (releaseEntityDataList.GetCount() == Helper.BatchSize)
                                 {
                                     var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
                                         CModelSymbolKind, lifeCycleDefinitionGuid, revisionNamingSchemeGuid,
@@ -2378,7 +2378,7 @@ namespace LibraryMigrator.Classes
                                     releaseEntityData.SetEntity(schComponent);
 
                                     releaseEntityDataList.Add(releaseEntityData);  
-                                    if (releaseEntityDataList.GetCount() == 25)
+                                    if (releaseEntityDataList.GetCount() == Helper.BatchSize)
                                     {
                                         var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
                                             CModelSymbolKind, lifeCycleDefinitionGuid, revisionNamingSchemeGuid,
@@ -2394,7 +2394,7 @@ namespace LibraryMigrator.Classes
                         schComponent = schIterator.NextSchObject() as SCH.ISch_Component;
                     }
 
-                    // Release reminder
+                    // Release remainder
                     if (releaseEntityDataList.GetCount() > 0)
                     {
                         var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
@@ -2494,7 +2494,7 @@ namespace LibraryMigrator.Classes
 
                                     releaseEntityDataList.Add(releaseEntityData);
 
-                                    if (releaseEntityDataList.GetCount() == 25)
+                                    if (releaseEntityDataList.GetCount() == Helper.BatchSize)
                                     {
                                         var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
                                             CModelFootprintKind, lifeCycleDefinitionGuid, revisionNamingSchemeGuid,
@@ -2510,7 +2510,7 @@ namespace LibraryMigrator.Classes
                         pcbPrimitive = pcbIterator.NextPCBObject();
                     }
 
-                    // Release reminder
+                    // Release remainder
                     if (releaseEntityDataList.GetCount() > 0)
                     {
                         var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
@@ -2606,7 +2606,7 @@ namespace LibraryMigrator.Classes
 
                 releaseEntityDataList.Add(releaseEntityData);
 
-                if (releaseEntityDataList.GetCount() == 25)
+                if (releaseEntityDataList.GetCount() == Helper.BatchSize)
                 {
                     var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
                         CModelSimKind, lifeCycleDefinitionGuid, revisionNamingSchemeGuid,
@@ -2620,7 +2620,7 @@ namespace LibraryMigrator.Classes
                 }
             }
 
-            //  Release reminder
+            // Release remainder
             if (releaseEntityDataList.GetCount() > 0)
             {
                 var res = ReleaseModelEntityList(vault, releaseManager, releaseEntityDataList,
@@ -2704,7 +2704,7 @@ namespace LibraryMigrator.Classes
         /// </summary>
         private void HandleFailedReleaseEntityResultList(DXP.IInterfaceList resultList, List<ReportData> reportDataList)
         {
-            var itemHrid = String.Empty;
+            var errorMessage = String.Empty;
 
             for (int commandIndex = 0; commandIndex < resultList.GetCount(); commandIndex++)
             {
@@ -2714,21 +2714,21 @@ namespace LibraryMigrator.Classes
                     var command = commandResult.GetOperation();
                     if (command.Equals("AddALU_Items", StringComparison.OrdinalIgnoreCase))
                     {
-                        itemHrid = commandResult.GetMessage();
-                        if (!String.IsNullOrEmpty(itemHrid) && !String.IsNullOrEmpty(commandResult.GetGUID()))
+                        errorMessage = commandResult.GetMessage();
+                        if (!String.IsNullOrEmpty(errorMessage) && !String.IsNullOrEmpty(commandResult.GetGUID()))
                         {
-                            SetReportDataError(reportDataList, commandResult.GetGUID(), itemHrid);
+                            SetReportDataError(reportDataList, commandResult.GetGUID(), errorMessage);
                         }
                     }
                     else if (command.Equals("ReleaseALU_ItemRevisions", StringComparison.OrdinalIgnoreCase))
                     {
-                        itemHrid = !String.IsNullOrEmpty(commandResult.GetMessage()) ?
-                            commandResult.GetMessage() : itemHrid;
-                        if (!String.IsNullOrEmpty(itemHrid) && !String.IsNullOrEmpty(commandResult.GetGUID()))
+                        errorMessage = !String.IsNullOrEmpty(commandResult.GetMessage()) ?
+                            commandResult.GetMessage() : errorMessage;
+                        if (!String.IsNullOrEmpty(errorMessage) && !String.IsNullOrEmpty(commandResult.GetGUID()))
                         {
-                            SetReportDataError(reportDataList, commandResult.GetGUID(), itemHrid);
+                            SetReportDataError(reportDataList, commandResult.GetGUID(), errorMessage);
                         }
-                        itemHrid = string.Empty;
+                        errorMessage = string.Empty;
                     }
                 }
             }
@@ -2828,16 +2828,16 @@ namespace LibraryMigrator.Classes
 
         /// <summary>
         /// Creates a channel to the part catalog service. Limits are raised to int.MaxValue and
-        /// timeouts to 20 minutes, because a batch of part choices can be large. HTTPS addresses
-        /// switch to transport security.
+        /// the open, send and receive timeouts to 20 minutes, because a batch of part choices can be
+        /// large. HTTPS addresses switch to transport security.
         /// </summary>
         private IPartCatalogService CreatePartCatalog(string serviceUrl)
         {
             // Build up the web service.
             var binding = new BasicHttpBinding();
-            binding.MaxReceivedMessageSize = 2147483647;
+            binding.MaxReceivedMessageSize = int.MaxValue;
             binding.MaxBufferSize = int.MaxValue;
-            binding.MaxBufferPoolSize = 2147483647;
+            binding.MaxBufferPoolSize = int.MaxValue;
             binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
             binding.OpenTimeout = TimeSpan.FromMinutes(20);
             binding.SendTimeout = TimeSpan.FromMinutes(20);
@@ -3003,7 +3003,7 @@ namespace LibraryMigrator.Classes
             param.SetName(name);
             param.GetDefaultValue().SetAsString(value);
 
-            template.GetParameters().Add(param as object);
+            template.GetParameters().Add(param);
         }
 
         private void AddComponentTemplateComponentType(IComponentLibraryManager libraryManager, 
@@ -3015,7 +3015,7 @@ namespace LibraryMigrator.Classes
             param.SetName(CCompParamComponentType);
             param.SetDefaultValue(value);
 
-            template.GetComponentTypes().Add(param as object);
+            template.GetComponentTypes().Add(param);
         }
 
         /// <summary>
@@ -3079,14 +3079,14 @@ namespace LibraryMigrator.Classes
                 UpdateReport(reportData);
 
                 var index = 0;
-                var componentPosition = components.Take(25).ToList();
+                var componentBatch = components.Take(Helper.BatchSize).ToList();
 
-                while (componentPosition.Any())
+                while (componentBatch.Any())
                 {
-                    MigratePartChoicesPackage(supplier, componentPosition, partChoiceFieldMapList);
+                    MigratePartChoicesPackage(supplier, componentBatch, partChoiceFieldMapList);
 
                     index++;
-                    componentPosition = components.Skip(index * 25).Take(25).ToList();
+                    componentBatch = components.Skip(index * Helper.BatchSize).Take(Helper.BatchSize).ToList();
                 }
 
                 reportData.SetStateSuccess();
@@ -3120,10 +3120,10 @@ namespace LibraryMigrator.Classes
                 reportData.SetStateInProgress();
                 UpdateReport(reportData);
 
-                var isDuplicateComponentTemplateList = componentTemplateList.Where(i => i.IsDuplicate).ToList();
-                if (isDuplicateComponentTemplateList.Any())
+                var duplicateComponentTemplateList = componentTemplateList.Where(i => i.IsDuplicate).ToList();
+                if (duplicateComponentTemplateList.Any())
                 {
-                    foreach (var componentTemplate in isDuplicateComponentTemplateList)
+                    foreach (var componentTemplate in duplicateComponentTemplateList)
                     {
                         SendDataToReport("Release component template", componentTemplate.ComponentTypeName,
                             String.Empty, "Already created. Used existing.", ReportDataKind.rdkNormal);
@@ -3144,13 +3144,13 @@ namespace LibraryMigrator.Classes
                         CContentTypeComponentTemplateGuid);
                     var revisionNamingSchemeGuid = revisionNamingScheme.GetGUID();
 
-                    var itemPosition = list.Take(25).ToList();
+                    var templateBatch = list.Take(Helper.BatchSize).ToList();
 
-                    while (itemPosition.Any())
+                    while (templateBatch.Any())
                     {
                         releaseEntityDataList.Clear();
 
-                        foreach (var item in itemPosition)
+                        foreach (var item in templateBatch)
                         {                       
                             var releaseEntityData = DXP.IEDesignData_ReleaseManagerHelper.CreateReleaseEntityData(designDataReleaseManager);
                             releaseEntityData.SetGUID(item.RevisionGuid);
@@ -3173,18 +3173,18 @@ namespace LibraryMigrator.Classes
 
                         // Shows the range of the current batch, for example "1 - 25 of 30".
                         reportData.Details = String.Format("In Progress ({0} - {1} of {2})",
-                            index * 25 + 1, index * 25 + itemPosition.Count, 
+                            index * Helper.BatchSize + 1, index * Helper.BatchSize + templateBatch.Count, 
                             list.Count);
                         UpdateReport(reportData);
 
                         var res = ReleaseComponentTemplateEntityList(this.vault, designDataReleaseManager,
-                            releaseEntityDataList, lifeCycleDefinitionGuid, revisionNamingSchemeGuid, itemPosition);
+                            releaseEntityDataList, lifeCycleDefinitionGuid, revisionNamingSchemeGuid, templateBatch);
                         hasErrors = hasErrors || !res;
 
                         index++;
-                        itemPosition = list.Skip(index * 25).Take(25).ToList();
+                        templateBatch = list.Skip(index * Helper.BatchSize).Take(Helper.BatchSize).ToList();
 
-                        FireNextProgresEvent();
+                        FireNextProgressEvent();
                     }
                 }
 

@@ -180,7 +180,7 @@ namespace LibraryMigrator.Views
             // Templates are looked up in batches of 25 hashes. The loop ends when Skip/Take
             // returns an empty batch, so an empty input list makes no vault calls. For example, 60
             // templates give three batches: 25, 25 and 10.
-            var subItemList = componentTemplateList.Take(25).ToList();
+            var subItemList = componentTemplateList.Take(Helper.BatchSize).ToList();
             while (subItemList.Any())
             {
                 Dictionary<string, string> hashDictionary = new Dictionary<string, string>();
@@ -258,7 +258,7 @@ namespace LibraryMigrator.Views
                 }
 
                 currentIndex++;
-                subItemList = componentTemplateList.Skip(currentIndex * 25).Take(25).ToList();
+                subItemList = componentTemplateList.Skip(currentIndex * Helper.BatchSize).Take(Helper.BatchSize).ToList();
             }
 
             // Every template whose hash matches a released revision takes over that revision's
