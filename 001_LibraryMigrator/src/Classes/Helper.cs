@@ -843,17 +843,17 @@ namespace LibraryMigrator.Classes
         {
             var folderHridList = folderPath.Split(new[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
 
-            var parentFolder = string.Empty;
+            var parentFolderPath = string.Empty;
             for (var i = 0; i < folderHridList.Length - 1; i++)
-                parentFolder += string.Format(@"{0}\", folderHridList[i]);
+                parentFolderPath += string.Format(@"{0}\", folderHridList[i]);
 
             var folderHrid = folderHridList[folderHridList.Length - 1];
 
             var parentSubFolderCreated = false;
-            var parentFolderExists = CreateFolder(vault, parentFolder, rootFolderType, out parentSubFolderCreated);
+            var parentFolder = CreateFolder(vault, parentFolderPath, rootFolderType, out parentSubFolderCreated);
 
             var subFolderCreated = false;
-            var folder = GetOrCreateFolder(vault, parentFolderExists, folderHrid, targetFolderType, out subFolderCreated);
+            var folder = GetOrCreateFolder(vault, parentFolder, folderHrid, targetFolderType, out subFolderCreated);
             folderCreated = parentSubFolderCreated ? true : subFolderCreated;
             return folder;
         }
@@ -1162,9 +1162,9 @@ namespace LibraryMigrator.Classes
         }
 
         /// <summary>
-        /// Sends the dialog request to the host and returns the chosen option's index. With no
-        /// client, or when no result comes back, it returns 0, the first option. Options are passed
-        /// as Option0, Option1 and so on, in list order.
+        /// Sends the dialog request to the host and returns its result, 100 plus the chosen option's
+        /// index. With no client, or when no result comes back, it returns 0, which is no option.
+        /// Options are passed as Option0, Option1 and so on, in list order.
         /// </summary>
         static public int RunTaskDialog(string title, string instruction, List<string> optionList, TaskDialogIcon icon)
         {
@@ -1232,10 +1232,10 @@ namespace LibraryMigrator.Classes
         {
             var namingScheme = "$CONTENT_TYPE_CODE-{0000}";
 
-            var enamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etComponentTemplate);
+            var entityNamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etComponentTemplate);
 
-            if (enamingTemplate != null && !string.IsNullOrEmpty(enamingTemplate.Template))
-                namingScheme = enamingTemplate.Template;
+            if (entityNamingTemplate != null && !string.IsNullOrEmpty(entityNamingTemplate.Template))
+                namingScheme = entityNamingTemplate.Template;
 
             // Replacement ignores case and also applies to a custom template that contains the
             // placeholder.
@@ -1246,10 +1246,10 @@ namespace LibraryMigrator.Classes
         {
             var namingScheme = "$CONTENT_TYPE_CODE-001-{0000}";
 
-            var enamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etComponent);
+            var entityNamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etComponent);
 
-            if (enamingTemplate != null && !string.IsNullOrEmpty(enamingTemplate.Template))
-                namingScheme = enamingTemplate.Template;
+            if (entityNamingTemplate != null && !string.IsNullOrEmpty(entityNamingTemplate.Template))
+                namingScheme = entityNamingTemplate.Template;
 
             // Default becomes "CMP-001-{0000}".
             return ReplaceString(namingScheme, "$CONTENT_TYPE_CODE", "CMP");
@@ -1259,10 +1259,10 @@ namespace LibraryMigrator.Classes
         {
             var namingScheme = "$CONTENT_TYPE_CODE-001-{0000}";
 
-            var enamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etSymbol);
+            var entityNamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etSymbol);
 
-            if (enamingTemplate != null && !string.IsNullOrEmpty(enamingTemplate.Template))
-                namingScheme = enamingTemplate.Template;
+            if (entityNamingTemplate != null && !string.IsNullOrEmpty(entityNamingTemplate.Template))
+                namingScheme = entityNamingTemplate.Template;
 
             return ReplaceString(namingScheme, "$CONTENT_TYPE_CODE", "SYM");
         }
@@ -1271,10 +1271,10 @@ namespace LibraryMigrator.Classes
         {
             var namingScheme = "$CONTENT_TYPE_CODE-001-{0000}";
 
-            var enamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etFootprint);
+            var entityNamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etFootprint);
 
-            if (enamingTemplate != null && !string.IsNullOrEmpty(enamingTemplate.Template))
-                namingScheme = enamingTemplate.Template;
+            if (entityNamingTemplate != null && !string.IsNullOrEmpty(entityNamingTemplate.Template))
+                namingScheme = entityNamingTemplate.Template;
 
             return ReplaceString(namingScheme, "$CONTENT_TYPE_CODE", "PCC");
         }
@@ -1283,10 +1283,10 @@ namespace LibraryMigrator.Classes
         {
             var namingScheme = "$CONTENT_TYPE_CODE-001-{0000}";
 
-            var enamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etSimulation);
+            var entityNamingTemplate = library.Settings.EntityNamingTemplateList.FirstOrDefault(i => i.EntityType == EntityType.etSimulation);
 
-            if (enamingTemplate != null && !string.IsNullOrEmpty(enamingTemplate.Template))
-                namingScheme = enamingTemplate.Template;
+            if (entityNamingTemplate != null && !string.IsNullOrEmpty(entityNamingTemplate.Template))
+                namingScheme = entityNamingTemplate.Template;
 
             return ReplaceString(namingScheme, "$CONTENT_TYPE_CODE", "SIM");
         }
@@ -1443,21 +1443,21 @@ namespace LibraryMigrator.Classes
         /// </summary>
         static public string ReplaceString(string srcString, string oldValue, string newValue)
         {
-            var sourceStringBuilder = new StringBuilder();
+            var resultBuilder = new StringBuilder();
             var lastValueIndex = 0;
             for (var oldValueIndex = srcString.IndexOf(oldValue, StringComparison.OrdinalIgnoreCase); oldValueIndex != -1; oldValueIndex = srcString.IndexOf(oldValue, oldValueIndex, StringComparison.OrdinalIgnoreCase))
             {
-                sourceStringBuilder.Append(srcString.Substring(lastValueIndex, oldValueIndex - lastValueIndex));
-                sourceStringBuilder.Append(newValue);
+                resultBuilder.Append(srcString.Substring(lastValueIndex, oldValueIndex - lastValueIndex));
+                resultBuilder.Append(newValue);
                 // Skip past the matched text so the next IndexOf starts after it and the loop
                 // ends.
                 oldValueIndex += oldValue.Length;
                 lastValueIndex = oldValueIndex;
             }
             // Append the tail after the last match; with no match this is the whole source string.
-            sourceStringBuilder.Append(srcString.Substring(lastValueIndex));
+            resultBuilder.Append(srcString.Substring(lastValueIndex));
 
-            return sourceStringBuilder.ToString();
+            return resultBuilder.ToString();
         }
     }
 }

@@ -41,7 +41,7 @@ namespace LibraryMigrator.Classes
             this.Guid = (subLibraryData != null) ? subLibraryData.GUID() : libraryData.GUID();
             this.Type = libraryData.Kind();
             // Only data-file libraries are treated as model libraries. Every other type, including
-            // database libraries, counts as symbol/footprint.
+            // database libraries, counts as a component library.
             this.Kind = (this.Type == TLibraryType.eLibDatafile) ? TLibraryKind.eModel : TLibraryKind.eComponent;
             this.FilePath = libraryData.FilePath();
             // The table name is set only for database libraries. It stays null otherwise and is
@@ -177,9 +177,9 @@ namespace LibraryMigrator.Classes
                         statusTimer.Restart();
                     }
 
-                    List<Model> model_list = usedModelLibraryList[modelLibraryName];
+                    List<Model> modelList = usedModelLibraryList[modelLibraryName];
                     // It's expected that all models in a library have the same type and data file.
-                    Model firstModel = model_list.First();
+                    Model firstModel = modelList.First();
 
                     String modelLibraryPath = firstModel.FilePath;
                     String temporaryFolderPath = String.Empty;
@@ -227,7 +227,7 @@ namespace LibraryMigrator.Classes
                         // Names are upper-cased and de-duplicated so the sch and pcb loaders can
                         // test membership against upper-cased component names and aliases; an
                         // entry that has only empty names is dropped.
-                        List<string> requiredModelNameList = model_list.Where(I => !String.IsNullOrEmpty(I.Name)).Select(j => j.Name.ToUpper()).Distinct().ToList();
+                        List<string> requiredModelNameList = modelList.Where(i => !String.IsNullOrEmpty(i.Name)).Select(i => i.Name.ToUpper()).Distinct().ToList();
                         // A library file whose models all lack a name is skipped here, but its
                         // entry in ModelList stays in place with an empty list.
                         if (!requiredModelNameList.Any())
@@ -783,11 +783,11 @@ namespace LibraryMigrator.Classes
             {
                 library.LoadFromFile(targetPath);
 
-                ISch_Iterator compond_iter = library.SchLibIterator_Create();
+                ISch_Iterator componentIterator = library.SchLibIterator_Create();
                 try
                 {
-                    compond_iter.AddFilter_ObjectSet(new SCH.TObjectSet(new SCH.TObjectId[] { SCH.TObjectId.eSchComponent }));
-                    ISch_Component component = compond_iter.FirstSchObject() as ISch_Component;
+                    componentIterator.AddFilter_ObjectSet(new SCH.TObjectSet(new SCH.TObjectId[] { SCH.TObjectId.eSchComponent }));
+                    ISch_Component component = componentIterator.FirstSchObject() as ISch_Component;
                     while (component != null)
                     {
                         // Add main name.
@@ -810,12 +810,12 @@ namespace LibraryMigrator.Classes
                                 modelList.Add(model);
                             }
                         }
-                        component = compond_iter.NextSchObject() as ISch_Component;
+                        component = componentIterator.NextSchObject() as ISch_Component;
                     }
                 }
                 finally
                 {
-                    library.SchIterator_Destroy(ref compond_iter);
+                    library.SchIterator_Destroy(ref componentIterator);
                 }
             }
             finally
@@ -837,10 +837,10 @@ namespace LibraryMigrator.Classes
             IPCB_Library library = isOpenedLibrary ? PCB.GlobalVars.PCBServer.GetPCBLibraryByPath(targetPath) : PCB.GlobalVars.PCBServer.LoadPCBLibraryFromFile(targetPath);
             try
             {
-                IPCB_LibraryIterator package_iter = library.LibraryIterator_Create();
+                IPCB_LibraryIterator libraryIterator = library.LibraryIterator_Create();
                 try
                 {
-                    IPCB_Primitive primitive = package_iter.FirstPCBObject();
+                    IPCB_Primitive primitive = libraryIterator.FirstPCBObject();
                     while (primitive != null)
                     {
                         if (primitive is IPCB_LibComponent)
@@ -861,12 +861,12 @@ namespace LibraryMigrator.Classes
                                 modelList.Add(model);
                             }
                         }
-                        primitive = package_iter.NextPCBObject();
+                        primitive = libraryIterator.NextPCBObject();
                     }
                 }
                 finally
                 {
-                    library.LibraryIterator_Destroy(ref package_iter);
+                    library.LibraryIterator_Destroy(ref libraryIterator);
                 }
             }
             finally
@@ -891,10 +891,10 @@ namespace LibraryMigrator.Classes
             // of the remaining key fields is kept.
             for (int index = 0; index < libraryData.KeyFieldCount(); index++) // Fill key parameters list
             {
-                string Value = libraryData.GetKeyField(index);
-                if (!string.IsNullOrEmpty(Value))
+                string keyField = libraryData.GetKeyField(index);
+                if (!string.IsNullOrEmpty(keyField))
                 {
-                    KeyFieldList.Add(Value);
+                    KeyFieldList.Add(keyField);
                 }
             }
         }
@@ -909,10 +909,10 @@ namespace LibraryMigrator.Classes
 
             for (int index = 0; index < subLibraryData.KeyFieldCount(); index++) // Fill key parameters list
             {
-                string Value = subLibraryData.GetKeyField(index);
-                if (!string.IsNullOrEmpty(Value))
+                string keyField = subLibraryData.GetKeyField(index);
+                if (!string.IsNullOrEmpty(keyField))
                 {
-                    KeyFieldList.Add(Value);
+                    KeyFieldList.Add(keyField);
                 }
             }
         }

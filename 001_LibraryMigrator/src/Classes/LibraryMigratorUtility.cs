@@ -73,7 +73,7 @@ namespace LibraryMigrator.Classes
     }
 
     /// <summary>
-    /// Entity types for classification of library componenets
+    /// Entity types for classification of library components
     /// </summary>
     public enum EntityType
     {
