@@ -18,15 +18,15 @@ namespace LibraryMigrator.Classes
         public static List<Library> GetRegisteredLibraryList()
         {
             List<Library> list = new List<Library>();
-            ILibraryDataReader server = GetLibraryDataReader();
-            if (server == null)
+            ILibraryDataReader reader = GetLibraryDataReader();
+            if (reader == null)
             {
                 return list;
             }
             
-            for (int i = 0; i < server.Count(); ++i)
+            for (int i = 0; i < reader.Count(); ++i)
             {
-                ILibraryData libraryData = server.Get(i);
+                ILibraryData libraryData = reader.Get(i);
                 List<Library> libraries = CreateLibraryList(libraryData, true);
                 if (libraries != null && libraries.Any())
                 {
@@ -42,13 +42,13 @@ namespace LibraryMigrator.Classes
         /// </summary>
         public static List<Library> LoadLibrary(string fullFileName)
         {
-            ILibraryDataReader server = GetLibraryDataReader();
-            if (server == null)
+            ILibraryDataReader reader = GetLibraryDataReader();
+            if (reader == null)
             {
                 return null;
             }
 
-            ILibraryData libraryData = server.LoadLibrary(fullFileName);
+            ILibraryData libraryData = reader.LoadLibrary(fullFileName);
             return CreateLibraryList(libraryData, false);
         }
 
