@@ -135,7 +135,7 @@ namespace LibraryMigrator.Views
                 if (node == null)
                 {
                     node = tlFolderStructurePreview.AppendNode(null, parentNode);
-                    node.ImageIndex = 0;
+                    node.ImageIndex = ImageIndexComponentLibrary;
                     node.SetValue(colFolderStructurePreviewFolderName, part);
                     node.SetValue(colFolderStructurePreviewComponentCount, 0);
                 }

@@ -89,7 +89,7 @@ namespace LibraryMigrator.Views
                         // The folder icon and the group are set only on the last node of a path;
                         // intermediate folders created along the way keep no group and no content
                         // type image.
-                        node.SetValue(colPreviewContentType, ilContentType.Images[0]); // default folder images
+                        node.SetValue(colPreviewContentType, ilContentType.Images[ImageIndexContentTypeComponent]);
 
                         if (focusNode == null)
                         {
@@ -116,7 +116,7 @@ namespace LibraryMigrator.Views
                             // The state image reflects the merged group, so a folder shows an
                             // error as soon as any component in any merged path has one; errors
                             // take precedence over warnings.
-                            node.SetValue(colPreviewStateImage, ilState.Images[1]); // state images: error
+                            node.SetValue(colPreviewStateImage, ilState.Images[ImageIndexStateError]);
                             if (errorNode == null)
                             {
                                 errorNode = node;
@@ -124,7 +124,7 @@ namespace LibraryMigrator.Views
                         }
                         else if (HasWarnings(groupList))
                         {
-                            node.SetValue(colPreviewStateImage, ilState.Images[2]); // state images: warning
+                            node.SetValue(colPreviewStateImage, ilState.Images[ImageIndexStateWarning]);
                             if (warnNode == null)
                             {
                                 warnNode = node;
@@ -237,9 +237,9 @@ namespace LibraryMigrator.Views
                 if (prevNode == null)
                 {
                     prevNode = tlPreview.AppendNode(null, currNode);
-                    prevNode.ImageIndex = 0;
+                    prevNode.ImageIndex = ImageIndexComponentLibrary;
                     prevNode.SetValue(colPreviewFolderName, folderName);
-                    prevNode.SetValue(colPreviewStateImage, ilState.Images[0]); // state images: default                    
+                    prevNode.SetValue(colPreviewStateImage, ilState.Images[ImageIndexStateNone]);
                 }
                 currNode = prevNode;
             }
@@ -622,25 +622,26 @@ namespace LibraryMigrator.Views
         // Returns Image for column.
         private Image GetComponentStateImage(VaultComponent component)
         {
-            // Errors take precedence over warnings, matching the folder state rule. Image 0 is
-            // used for components with neither.
+            // Errors take precedence over warnings, matching the folder state rule. The none image
+            // is used for components with neither.
             if (component.Errors.Count() > 0)
             {
-                return ilState.Images[1];
+                return ilState.Images[ImageIndexStateError];
             }
 
             if (component.Warnings.Count() > 0)
             {
-                return ilState.Images[2];
+                return ilState.Images[ImageIndexStateWarning];
             }
 
-            return ilState.Images[0];
+            return ilState.Images[ImageIndexStateNone];
         }
 
         private Image GetContentTypeImage(VaultComponent component)
         {
-            // Component libraries get image 0 and every other library kind gets image 1.
-            var index = component.Library.Kind == TLibraryKind.eComponent ? 0 : 1;
+            // Component libraries get the component image and every other library kind gets the
+            // model image.
+            var index = component.Library.Kind == TLibraryKind.eComponent ? ImageIndexContentTypeComponent : ImageIndexContentTypeModel;
             return ilContentType.Images[index];
         }
 

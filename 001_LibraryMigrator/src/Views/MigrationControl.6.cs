@@ -32,18 +32,18 @@ namespace LibraryMigrator.Views
             foreach (string error in component.Errors)
             {
                 messageInfo = new MessageInfo();
-                messageInfo.StateImage = ilState.Images[1];
+                messageInfo.StateImage = ilState.Images[ImageIndexStateError];
                 messageInfo.Message = error;
                 messageInfoList.Add(messageInfo);
             }
             foreach (string warning in component.Warnings)
             {
                 MessageInfo message = new MessageInfo();
-                message.StateImage = ilState.Images[2];
+                message.StateImage = ilState.Images[ImageIndexStateWarning];
                 message.Message = warning;
                 messageInfoList.Add(message);
             }
-            // Errors come first with image 1, then warnings with image 2.
+            // Errors come first, then warnings.
             gcComponentDetails.DataSource = messageInfoList;
         }
 
@@ -90,7 +90,7 @@ namespace LibraryMigrator.Views
                     // Each row gets a fresh Guid so an async vault load can find its own row when
                     // it completes, even if two models share a name.
                     modelInfo.Id = Guid.NewGuid().ToString();
-                    modelInfo.StatusImage = ilModelStatus.Images[1];
+                    modelInfo.StatusImage = ilModelStatus.Images[ImageIndexModelStatusAbsent];
                     modelInfo.Kind = model.Kind;
                     modelInfo.Name = model.Name;
                     modelInfo.SourceLibraryPath = model.SourceLibraryPath;
@@ -98,11 +98,11 @@ namespace LibraryMigrator.Views
                     modelInfo.VaultFolder = string.Empty;
                     // Kinds are matched ignoring case. Any other kind gets no image.
                     if (modelInfo.Kind.Equals("SCHLIB", StringComparison.OrdinalIgnoreCase))
-                        modelInfo.Image = ilModels.Images[0];
+                        modelInfo.Image = ilModels.Images[ImageIndexSymbol];
                     else if (modelInfo.Kind.Equals("PCBLIB", StringComparison.OrdinalIgnoreCase))
-                        modelInfo.Image = ilModels.Images[1];
+                        modelInfo.Image = ilModels.Images[ImageIndexFootprint];
                     else if (modelInfo.Kind.Equals("SIM", StringComparison.OrdinalIgnoreCase))
-                        modelInfo.Image = ilModels.Images[2];
+                        modelInfo.Image = ilModels.Images[ImageIndexSimulation];
                     modelInfoList.Add(modelInfo);
                 }
 
@@ -115,18 +115,18 @@ namespace LibraryMigrator.Views
                     duplicateData = !model.IsDuplicate || (!string.IsNullOrEmpty(model.ItemHrid) && !string.IsNullOrEmpty(model.FolderPath));
                     modelInfo = new ComponentModelInfo();
                     modelInfo.Id = Guid.NewGuid().ToString();
-                    modelInfo.StatusImage = ilModelStatus.Images[0];
+                    modelInfo.StatusImage = ilModelStatus.Images[ImageIndexModelStatusPresent];
                     modelInfo.Kind = model.ModelData.Kind();
                     modelInfo.Name = model.Name;
                     modelInfo.SourceLibraryPath = !string.IsNullOrEmpty(model.DisplayFileName) ? model.DisplayFileName : model.FileName;
                     modelInfo.VaultItem = duplicateData ? model.ItemHrid : "Loading...";
                     modelInfo.VaultFolder = duplicateData ? model.FolderPath : "Loading...";
                     if (modelInfo.Kind.Equals("SCHLIB", StringComparison.OrdinalIgnoreCase))
-                        modelInfo.Image = ilModels.Images[0];
+                        modelInfo.Image = ilModels.Images[ImageIndexSymbol];
                     else if (modelInfo.Kind.Equals("PCBLIB", StringComparison.OrdinalIgnoreCase))
-                        modelInfo.Image = ilModels.Images[1];
+                        modelInfo.Image = ilModels.Images[ImageIndexFootprint];
                     else if (modelInfo.Kind.Equals("SIM", StringComparison.OrdinalIgnoreCase))
-                        modelInfo.Image = ilModels.Images[2];
+                        modelInfo.Image = ilModels.Images[ImageIndexSimulation];
                     modelInfoList.Add(modelInfo);
 
                     // The model is kept in asyncLoadModelVaultDataList so the load can be
