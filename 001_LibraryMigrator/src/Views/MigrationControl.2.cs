@@ -41,10 +41,8 @@ namespace LibraryMigrator.Views
             pnlStatus.Height = showProgress ? 70 : 42;
             var textWidth = lblStatus.Width + 20;
             pnlStatus.Width = showProgress ? Math.Max(textWidth + 50, 400) : textWidth;
-            // Integer division happens before the cast, so the decimal truncation has no further
-            // effect.
-            pnlStatus.Left = (int)Math.Truncate((decimal)(Width / 2 - pnlStatus.Width / 2));
-            pnlStatus.Top = (int)Math.Truncate((decimal)(Height / 2 - pnlStatus.Height / 2));
+            pnlStatus.Left = Width / 2 - pnlStatus.Width / 2;
+            pnlStatus.Top = Height / 2 - pnlStatus.Height / 2;
             pnlStatus.Visible = true;
             // Pumps messages so the panel paints before the long synchronous work that follows.
             Application.DoEvents();
@@ -249,7 +247,7 @@ namespace LibraryMigrator.Views
             }
             allLibrariesSettings.ComponentType = componentTypeName;
 
-            // Update component type folderPathes
+            // Update folder path
             var folderPathName = string.Empty;
             foreach (var library in libraryList)
             {
@@ -309,30 +307,30 @@ namespace LibraryMigrator.Views
                     // visited.
                     for (var j = parameterMappingList.Count() - 1; j >= 0; j--)
                     {
-                        var reservedParameterMapping = parameterMappingList[j];
-                        var parameterMapping = libraryList[i].Settings.ParameterMappingList.FirstOrDefault(item => String.Equals(item.Key, reservedParameterMapping.Key, StringComparison.OrdinalIgnoreCase));
+                        var allLibrariesParameterMapping = parameterMappingList[j];
+                        var parameterMapping = libraryList[i].Settings.ParameterMappingList.FirstOrDefault(item => String.Equals(item.Key, allLibrariesParameterMapping.Key, StringComparison.OrdinalIgnoreCase));
                         if (parameterMapping == null)
                         {
-                            parameterMappingList.Remove(reservedParameterMapping);
+                            parameterMappingList.Remove(allLibrariesParameterMapping);
                         }
                         else
                         {
                             // The combined value keeps a definite IsImport only while every
                             // library agrees; once libraries differ it becomes null, meaning
                             // mixed, and a null is never overwritten afterwards.
-                            if ((reservedParameterMapping.IsImport != null) && ((reservedParameterMapping.IsImport != parameterMapping.IsImport) || ((reservedParameterMapping.IsImport == null) != (parameterMapping.IsImport == null))))
+                            if ((allLibrariesParameterMapping.IsImport != null) && (allLibrariesParameterMapping.IsImport != parameterMapping.IsImport))
                             {
-                                reservedParameterMapping.IsImport = null;
+                                allLibrariesParameterMapping.IsImport = null;
                             }
                             // An empty source parameter means the libraries disagree, so a later
                             // library can never restore a value once it has been cleared.
-                            if (!String.IsNullOrEmpty(reservedParameterMapping.SourceParameter) && !String.Equals(reservedParameterMapping.SourceParameter, parameterMapping.SourceParameter, StringComparison.OrdinalIgnoreCase))
+                            if (!String.IsNullOrEmpty(allLibrariesParameterMapping.SourceParameter) && !String.Equals(allLibrariesParameterMapping.SourceParameter, parameterMapping.SourceParameter, StringComparison.OrdinalIgnoreCase))
                             {
-                                reservedParameterMapping.SourceParameter = String.Empty;
+                                allLibrariesParameterMapping.SourceParameter = String.Empty;
                             }
-                            if (!String.IsNullOrEmpty(reservedParameterMapping.Type) && !String.Equals(reservedParameterMapping.Type, parameterMapping.Type, StringComparison.OrdinalIgnoreCase))
+                            if (!String.IsNullOrEmpty(allLibrariesParameterMapping.Type) && !String.Equals(allLibrariesParameterMapping.Type, parameterMapping.Type, StringComparison.OrdinalIgnoreCase))
                             {
-                                reservedParameterMapping.Type = String.Empty;
+                                allLibrariesParameterMapping.Type = String.Empty;
                             }
                         }
                     }
@@ -518,8 +516,7 @@ namespace LibraryMigrator.Views
             {
                 if (Helper.IsComponentTypeParameter(paramName) && Helper.IsCanResolveParameter(paramName))
                 {
-                    var s = string.Format("[Parameter.{0}]", paramName);
-                    cbComponentType.Properties.Items.Add(s);
+                    cbComponentType.Properties.Items.Add(string.Format("[Parameter.{0}]", paramName));
                 }
             }
         }
@@ -676,7 +673,7 @@ namespace LibraryMigrator.Views
         /// components, while cancelling stops the check and returns false. Components already
         /// processed keep their new values.
         /// </summary>
-        private bool UpdateAndCheckLibraryComponentTypeNamesAndFolderPathes()
+        private bool UpdateAndCheckLibraryComponentTypeNamesAndFolderPaths()
         {
             var replaceComponentTypeNameUnsupportedChars = false;
             var replaceFolderPathUnsupportedChars = false;
@@ -757,7 +754,7 @@ namespace LibraryMigrator.Views
         {
             // The checks short-circuit in order, so the folder-path check runs first and the
             // component data is rewritten only when every library has a folder path.
-            return CheckLibraryFolderPathSettings() && UpdateAndCheckLibraryComponentTypeNamesAndFolderPathes() && CheckLibraryParameterMappingSetting();
+            return CheckLibraryFolderPathSettings() && UpdateAndCheckLibraryComponentTypeNamesAndFolderPaths() && CheckLibraryParameterMappingSetting();
         }
 
         private void BtnGoToPreview_Click(object sender, EventArgs e)

@@ -52,14 +52,14 @@ namespace LibraryMigrator.Views
         /// </summary>
         private bool GenerateComponentTemplateHridList(DXP.IEDMS_Vault vault, Dictionary<string, List<ComponentTemplate>> groupList)
         {
-            foreach (string folderHRID in groupList.Keys)
+            foreach (string namingScheme in groupList.Keys)
             {
-                List<ComponentTemplate> componentTemplateList = groupList[folderHRID];
+                List<ComponentTemplate> componentTemplateList = groupList[namingScheme];
 
                 int newItemHRIDCount = componentTemplateList.Where(i => !i.IsDuplicate).Count();
                 if (newItemHRIDCount > 0)
                 {
-                    DXP.IStrings strings = Helper.GetItemHrids(vault, folderHRID, newItemHRIDCount);
+                    DXP.IStrings strings = Helper.GetItemHrids(vault, namingScheme, newItemHRIDCount);
 
                     // hridIndex advances only on non-duplicate templates, so the returned IDs map
                     // in order onto the new templates, with duplicates skipped.
@@ -188,7 +188,7 @@ namespace LibraryMigrator.Views
                 foreach (ComponentTemplate componentTemplate in subItemList)
                 {
                     if (!string.IsNullOrEmpty(itemRevisionExpression)) itemRevisionExpression += "|";
-                    // Ids of the current batch are joined with "|" into a single query expression,
+                    // Hashes of the current batch are joined with "|" into a single query expression,
                     // so the vault is asked once per batch instead of once per template.
                     itemRevisionExpression += string.Format("altium.hash={0}", componentTemplate.Hash);
                 }
@@ -235,9 +235,9 @@ namespace LibraryMigrator.Views
                     }
 
                     DXP.IInterfaceList itemRevisionList = DXP.IULB_ItemRevisionsResultHelper.GetItemRevisions(itemRevisionResult);
-                    for (int paramIndex = 0; paramIndex < itemRevisionList.GetCount(); paramIndex++)
+                    for (int revisionIndex = 0; revisionIndex < itemRevisionList.GetCount(); revisionIndex++)
                     {
-                        DXP.IULB_ItemRevision itemRevision = itemRevisionList.Get(paramIndex) as DXP.IULB_ItemRevision;
+                        DXP.IULB_ItemRevision itemRevision = itemRevisionList.Get(revisionIndex) as DXP.IULB_ItemRevision;
                         if (itemRevision == null) continue;
 
                         string itemRevisionGuid = ((DXP.IEDM_Record)itemRevision).GetGUID().ToUpper();
@@ -291,7 +291,7 @@ namespace LibraryMigrator.Views
 
             // Templates from different libraries that share a naming scheme are pooled under one
             // key. Their item IDs are then requested in one call, so they come from one sequence.
-            Dictionary<string, List<ComponentTemplate>> folderHRIDToTemplateDictionary = new Dictionary<string, List<ComponentTemplate>>();
+            Dictionary<string, List<ComponentTemplate>> namingSchemeToTemplateDictionary = new Dictionary<string, List<ComponentTemplate>>();
             // add new component templates
             foreach (Library library in libraryList)
             {
@@ -331,20 +331,20 @@ namespace LibraryMigrator.Views
                     // templates are marked as duplicates there, and ID generation skips them.
                     if (!FindReleasedComponentTemplates(newComponentTemplateList)) return false;
 
-                    string folderHRID = Helper.GetComponentTemplateNamingScheme(library);
-                    if (!folderHRIDToTemplateDictionary.ContainsKey(folderHRID))
+                    string namingScheme = Helper.GetComponentTemplateNamingScheme(library);
+                    if (!namingSchemeToTemplateDictionary.ContainsKey(namingScheme))
                     {
-                        folderHRIDToTemplateDictionary.Add(folderHRID, newComponentTemplateList);
+                        namingSchemeToTemplateDictionary.Add(namingScheme, newComponentTemplateList);
                     }
                     else
                     {
-                        List<ComponentTemplate> componentTemplateList = folderHRIDToTemplateDictionary[folderHRID];
+                        List<ComponentTemplate> componentTemplateList = namingSchemeToTemplateDictionary[namingScheme];
                         componentTemplateList.AddRange(newComponentTemplateList);
                     }
                 }
             }
 
-            if (!GenerateComponentTemplateHridList(Helper.GetCurrentVault(), folderHRIDToTemplateDictionary))
+            if (!GenerateComponentTemplateHridList(Helper.GetCurrentVault(), namingSchemeToTemplateDictionary))
             {
                 Helper.ShowError("Generate component template item HRID error. Check the naming template settings");
                 return false;
@@ -526,18 +526,18 @@ namespace LibraryMigrator.Views
             string id = string.Empty;
             string roleString = string.Empty;
             bool includeInherited = false;
-            DXP.IULB_OperationsResult roles = DXP.IEDMS_VaultHelper.GetOperations(vault, id, roleString, includeInherited, new DXP.TEDMS_VaultFlagSet(new DXP.TEDMS_VaultFlag[1]), null, null);
+            DXP.IULB_OperationsResult operationsResult = DXP.IEDMS_VaultHelper.GetOperations(vault, id, roleString, includeInherited, new DXP.TEDMS_VaultFlagSet(new DXP.TEDMS_VaultFlag[1]), null, null);
 
-            if (!DXP.IEDM_AsyncBasicResultHelper.GetResult(roles).GetSuccess())
+            if (!DXP.IEDM_AsyncBasicResultHelper.GetResult(operationsResult).GetSuccess())
             {
-                string message = "Check 'Top Level Folder Creation' access right error: " + DXP.IEDM_AsyncBasicResultHelper.GetResult(roles).GetMessage();
+                string message = "Check 'Top Level Folder Creation' access right error: " + DXP.IEDM_AsyncBasicResultHelper.GetResult(operationsResult).GetMessage();
                 Helper.ShowError(message);
                 return false;
             }
 
             // The operation is looked up by its fixed GUID in the returned list. If the operation
             // is missing, that counts the same as having no create right.
-            DXP.IULB_Operation operation = DXP.IULB_OperationsResultHelper.GetOperationByGUID(roles, "00867B2F-6342-4343-B53C-BBB144DDD628");
+            DXP.IULB_Operation operation = DXP.IULB_OperationsResultHelper.GetOperationByGUID(operationsResult, Helper.TopLevelFolderCreationAccessRightGuid);
             if (operation == null || !((DXP.IEDM_ShareableRecord)operation).GetCanCreate())
             {
                 String caption = "You do not have access right to create top level folder";

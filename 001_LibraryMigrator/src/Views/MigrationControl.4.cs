@@ -253,7 +253,7 @@ namespace LibraryMigrator.Views
             LoadComponentTemplateUsage(library);
         }
 
-        private void LoadComponentTemplateUsage(Library exceptlibrary)
+        private void LoadComponentTemplateUsage(Library exceptLibrary)
         {
             cbComponentTemplate.Properties.Items.Clear();
             cbComponentTemplate.Properties.Items.Add(CComponentTemplateUsageDoNotCreate);
@@ -266,7 +266,7 @@ namespace LibraryMigrator.Views
             {
                 foreach (MigrateLibraryBinding binding in migrateLibraryBindingList)
                 {
-                    if ((binding.Library != null) && (binding.Library.Kind == TLibraryKind.eComponent) && (binding.Library != exceptlibrary))
+                    if ((binding.Library != null) && (binding.Library.Kind == TLibraryKind.eComponent) && (binding.Library != exceptLibrary))
                         cbComponentTemplate.Properties.Items.Add(CComponentTemplateUsageSameAs + binding.Library.Name);
                 }
             }

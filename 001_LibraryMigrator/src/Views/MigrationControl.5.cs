@@ -35,12 +35,10 @@ namespace LibraryMigrator.Views
         {
             // The entry standing for all libraries is left out, along with every library using
             // non-default settings.
-            var libList = migrateLibraryBindingList.
+            return migrateLibraryBindingList.
                                     Where(i => !i.IsAllLibraries && (i.Settings.Kind == SettingsKind.skDefault)).
                                         Select(i => i.Library).
                                             ToList();
-
-            return libList;
         }
 
         // Updates preview controls.
@@ -218,9 +216,8 @@ namespace LibraryMigrator.Views
         // Find or creates preview nodes by full path.
         private TreeListNode FindOrCreatePreviewNode(string path)
         {
-            TreeListNode currNode = null;
-            TreeListNode prevNode = null;
-            string currPath = string.Empty;
+            TreeListNode parentNode = null;
+            TreeListNode node = null;
             // Empty segments are skipped, so leading, trailing or doubled backslashes do not
             // create blank folders. For example "\A\\B\" gives nodes A then B.
             string[] folderNameList = path.Split(new char[]{'\\'});            
@@ -230,22 +227,21 @@ namespace LibraryMigrator.Views
                 {
                     continue;
                 }
-                currPath = string.IsNullOrEmpty(currPath) ? folderName : currPath + @"\" + folderName;  
                 // Each segment is searched only among the children of the node found so far, so
                 // equal names under different parents stay separate nodes.
-                prevNode = FindPreviewNode(currNode, folderName);
-                if (prevNode == null)
+                node = FindPreviewNode(parentNode, folderName);
+                if (node == null)
                 {
-                    prevNode = tlPreview.AppendNode(null, currNode);
-                    prevNode.ImageIndex = ImageIndexComponentLibrary;
-                    prevNode.SetValue(colPreviewFolderName, folderName);
-                    prevNode.SetValue(colPreviewStateImage, ilState.Images[ImageIndexStateNone]);
+                    node = tlPreview.AppendNode(null, parentNode);
+                    node.ImageIndex = ImageIndexComponentLibrary;
+                    node.SetValue(colPreviewFolderName, folderName);
+                    node.SetValue(colPreviewStateImage, ilState.Images[ImageIndexStateNone]);
                 }
-                currNode = prevNode;
+                parentNode = node;
             }
             // Returns null when the path has no non-empty segment, for example "\\"; the caller
             // checks for that and skips the group.
-            return prevNode;
+            return node;
         }
 
         // Returns list of component holders for focused preview node.
@@ -382,7 +378,7 @@ namespace LibraryMigrator.Views
         // The event handler for the selected node changed event
         private void TlPreview_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
-            lblPreviewDetailsHeader.Text = string.Format("No components");
+            lblPreviewDetailsHeader.Text = "No components";
             gcPreviewComponentList.DataSource = null;
 
             // Reset system columns and delete parameter columns
@@ -425,11 +421,11 @@ namespace LibraryMigrator.Views
             }
             // True when no holder comes from a component library, so the group holds models only.
             // In that case the Component Type column is neither shown nor added to the table.
-            bool isModelsAvailable = IsModelsInGroupOnly(componentHolderList);
+            bool isModelsOnly = IsModelsInGroupOnly(componentHolderList);
 
             // Create data table and columns
             isLoadingComponentList = true;
-            colPreviewComponentComponentType.Visible = !isModelsAvailable;
+            colPreviewComponentComponentType.Visible = !isModelsOnly;
             gvPreviewComponentList.BeginUpdate();
             try
             {
@@ -499,7 +495,7 @@ namespace LibraryMigrator.Views
                 column.Unique = false;
                 dataTable.Columns.Add(column);
 
-                if (!isModelsAvailable)
+                if (!isModelsOnly)
                 {
                     column = new DataColumn();
                     column.DataType = typeof(string);
@@ -533,11 +529,8 @@ namespace LibraryMigrator.Views
 
                 // Add components
                 bool needDisplaySymbolName = false;
-                var rowIndex = -1;
                 foreach (var componentHolder in componentHolderList)
                 {
-                    rowIndex++;
-
                     gvPreviewComponentList.AddNewRow();
                     // The handle is looked up at index DataRowCount, the position just past the
                     // last committed row. Values are written only when that handle is the new item

@@ -49,7 +49,7 @@ namespace LibraryMigrator.Views
 
         private void UpdateSelectedComponentPartChoicesData(VaultComponent component)
         {
-            List<PartChoiceSourceInfo> modelInfoList = new List<PartChoiceSourceInfo>();
+            List<PartChoiceSourceInfo> partChoiceInfoList = new List<PartChoiceSourceInfo>();
             string manufacturerOrSupplierName, manufacturerOrSupplierPartNumber;
             foreach (PartChoiceFieldMap item in component.Library.Settings.PartChoiceFieldMapList)
             {
@@ -60,13 +60,13 @@ namespace LibraryMigrator.Views
                 // to non-empty values.
                 if (!string.IsNullOrEmpty(manufacturerOrSupplierName) && !string.IsNullOrEmpty(manufacturerOrSupplierPartNumber))
                 {
-                    PartChoiceSourceInfo modelInfo = new PartChoiceSourceInfo();
-                    modelInfo.ManufacturerOrSupplierName = manufacturerOrSupplierName;
-                    modelInfo.ManufacturerOrSupplierPartNumber = manufacturerOrSupplierPartNumber;
-                    modelInfoList.Add(modelInfo);
+                    PartChoiceSourceInfo partChoiceInfo = new PartChoiceSourceInfo();
+                    partChoiceInfo.ManufacturerOrSupplierName = manufacturerOrSupplierName;
+                    partChoiceInfo.ManufacturerOrSupplierPartNumber = manufacturerOrSupplierPartNumber;
+                    partChoiceInfoList.Add(partChoiceInfo);
                 }
             }
-            gcPartChoices.DataSource = modelInfoList;
+            gcPartChoices.DataSource = partChoiceInfoList;
         }
 
         private void UpdateSelectedComponentModelsData(VaultComponent component)
@@ -106,21 +106,21 @@ namespace LibraryMigrator.Views
                     modelInfoList.Add(modelInfo);
                 }
 
-                bool duplicateData;
+                bool isVaultDataKnown;
                 foreach (LibraryModel model in component.Models)
                 {
                     // True when the model is not a duplicate, or when it already has both an item
                     // id and a folder path. Only then are the vault columns filled at once.
                     // Otherwise they show "Loading..." and a vault load is started below.
-                    duplicateData = !model.IsDuplicate || (!string.IsNullOrEmpty(model.ItemHrid) && !string.IsNullOrEmpty(model.FolderPath));
+                    isVaultDataKnown = !model.IsDuplicate || (!string.IsNullOrEmpty(model.ItemHrid) && !string.IsNullOrEmpty(model.FolderPath));
                     modelInfo = new ComponentModelInfo();
                     modelInfo.Id = Guid.NewGuid().ToString();
                     modelInfo.StatusImage = ilModelStatus.Images[ImageIndexModelStatusPresent];
                     modelInfo.Kind = model.ModelData.Kind();
                     modelInfo.Name = model.Name;
                     modelInfo.SourceLibraryPath = !string.IsNullOrEmpty(model.DisplayFileName) ? model.DisplayFileName : model.FileName;
-                    modelInfo.VaultItem = duplicateData ? model.ItemHrid : "Loading...";
-                    modelInfo.VaultFolder = duplicateData ? model.FolderPath : "Loading...";
+                    modelInfo.VaultItem = isVaultDataKnown ? model.ItemHrid : "Loading...";
+                    modelInfo.VaultFolder = isVaultDataKnown ? model.FolderPath : "Loading...";
                     if (modelInfo.Kind.Equals("SCHLIB", StringComparison.OrdinalIgnoreCase))
                         modelInfo.Image = ilModels.Images[ImageIndexSymbol];
                     else if (modelInfo.Kind.Equals("PCBLIB", StringComparison.OrdinalIgnoreCase))
@@ -131,7 +131,7 @@ namespace LibraryMigrator.Views
 
                     // The model is kept in asyncLoadModelVaultDataList so the load can be
                     // cancelled when another component is focused.
-                    if (!duplicateData)
+                    if (!isVaultDataKnown)
                     {
                         model.AsyncLoadDataFromVault(Helper.GetCurrentVault(), modelInfo.Id, LibraryModelVaultDataLoadedHandler);
                         asyncLoadModelVaultDataList.Add(model);
@@ -361,20 +361,20 @@ namespace LibraryMigrator.Views
                 if ((selectedParameterMapping == null) || !selectedParameterMapping.IsConfigurable)
                     return;
 
-                ParameterMapping modelParameterMapping;
+                ParameterMapping libraryParameterMapping;
                 List<Library> libraryList = GetLibraryListToMigrateWithDefaultSettings();
                 foreach (Library item in libraryList)
                 {
                     List<ParameterMapping> parameterMappings = item.Settings.ParameterMappingList;
                     // Mappings are matched across libraries by key, ignoring case. Libraries
                     // without that key are skipped.
-                    modelParameterMapping = parameterMappings.FirstOrDefault(i => i.Key.Equals(selectedParameterMapping.Key, StringComparison.OrdinalIgnoreCase));
-                    if (modelParameterMapping != null)
+                    libraryParameterMapping = parameterMappings.FirstOrDefault(i => i.Key.Equals(selectedParameterMapping.Key, StringComparison.OrdinalIgnoreCase));
+                    if (libraryParameterMapping != null)
                     {
-                        modelParameterMapping.IsImport = selectedParameterMapping.IsImport;
-                        modelParameterMapping.VaultParameter = selectedParameterMapping.VaultParameter;
-                        modelParameterMapping.SourceParameter = selectedParameterMapping.SourceParameter;
-                        modelParameterMapping.Type = selectedParameterMapping.Type;
+                        libraryParameterMapping.IsImport = selectedParameterMapping.IsImport;
+                        libraryParameterMapping.VaultParameter = selectedParameterMapping.VaultParameter;
+                        libraryParameterMapping.SourceParameter = selectedParameterMapping.SourceParameter;
+                        libraryParameterMapping.Type = selectedParameterMapping.Type;
 
                         UpdateParameterMappingStates(item.Settings.ParameterMappingList);
                     }
@@ -392,12 +392,12 @@ namespace LibraryMigrator.Views
             if (parameterMappingList == null)
                 return;
 
-            int dataSource = gvParameterMapping.GetDataSourceRowIndex(e.RowHandle);
+            int dataSourceRowIndex = gvParameterMapping.GetDataSourceRowIndex(e.RowHandle);
             // Row handles are mapped to the source list index and bounds-checked, so group or
             // filter rows are skipped.
-            if ((dataSource >= 0) && (dataSource < parameterMappingList.Count()))
+            if ((dataSourceRowIndex >= 0) && (dataSourceRowIndex < parameterMappingList.Count()))
             {
-                ParameterMapping parameterMapping = parameterMappingList[dataSource];
+                ParameterMapping parameterMapping = parameterMappingList[dataSourceRowIndex];
                 if (parameterMapping == null)
                     return;
                 switch (parameterMapping.State)
@@ -513,8 +513,8 @@ namespace LibraryMigrator.Views
                         isDuplicate = false;
                         foreach (ParameterMapping item in parameterMappingList)
                         {
-                            // Names are compared trimmed and case-insensitively, so "Value" and "
-                            // value " clash and both become errors. A system or non-configurable
+                            // Names are compared trimmed and case-insensitively, so "Value" and
+                            // " value " clash and both become errors. A system or non-configurable
                             // mapping is never marked itself, but it still turns a configurable
                             // mapping with the same name into an error.
                             if ((parameterMapping != item) && (item.State != ParameterMappingState.pmsDisabled) && !string.IsNullOrEmpty(parameterMapping.VaultParameter) && !string.IsNullOrEmpty(item.VaultParameter) && string.Equals(parameterMapping.VaultParameter.Trim(), item.VaultParameter.Trim(), StringComparison.OrdinalIgnoreCase))
@@ -550,28 +550,28 @@ namespace LibraryMigrator.Views
                     return;
 
                 PartChoiceFieldMap partChoiceFieldMap = librarySettings.PartChoiceFieldMapList[focusedDataRowIndex];
-                PartChoiceFieldMap modelPartChoiceFieldMap;
+                PartChoiceFieldMap libraryPartChoiceFieldMap;
                 List<Library> libraryList = GetLibraryListToMigrateWithDefaultSettings();
                 foreach (Library library in libraryList)
                 {
-                    modelPartChoiceFieldMap = null;
+                    libraryPartChoiceFieldMap = null;
                     // The entry is matched by Id first. If the Id is empty or not found, it falls
                     // back to matching both field names, ignoring case.
                     if (!string.IsNullOrEmpty(partChoiceFieldMap.Id))
                     {
                         List<PartChoiceFieldMap> partChoiceFieldMapList = library.Settings.PartChoiceFieldMapList;
-                        modelPartChoiceFieldMap = partChoiceFieldMapList.FirstOrDefault(i => string.Equals(i.Id, partChoiceFieldMap.Id, StringComparison.OrdinalIgnoreCase));
+                        libraryPartChoiceFieldMap = partChoiceFieldMapList.FirstOrDefault(i => string.Equals(i.Id, partChoiceFieldMap.Id, StringComparison.OrdinalIgnoreCase));
                     }
-                    if (modelPartChoiceFieldMap == null)
+                    if (libraryPartChoiceFieldMap == null)
                     {
-                        List<PartChoiceFieldMap> modelPartChoiceFieldMapList = library.Settings.PartChoiceFieldMapList;
-                        modelPartChoiceFieldMap = modelPartChoiceFieldMapList.FirstOrDefault(i => string.Equals(i.ManufacturerOrSupplierNameFieldName, partChoiceFieldMap.ManufacturerOrSupplierNameFieldName, StringComparison.OrdinalIgnoreCase)
+                        List<PartChoiceFieldMap> libraryPartChoiceFieldMapList = library.Settings.PartChoiceFieldMapList;
+                        libraryPartChoiceFieldMap = libraryPartChoiceFieldMapList.FirstOrDefault(i => string.Equals(i.ManufacturerOrSupplierNameFieldName, partChoiceFieldMap.ManufacturerOrSupplierNameFieldName, StringComparison.OrdinalIgnoreCase)
                             && string.Equals(i.ManufacturerOrSupplierPartNumberFieldName, partChoiceFieldMap.ManufacturerOrSupplierPartNumberFieldName, StringComparison.OrdinalIgnoreCase));
                     }
-                    if (modelPartChoiceFieldMap != null)
+                    if (libraryPartChoiceFieldMap != null)
                     {
-                        modelPartChoiceFieldMap.ManufacturerOrSupplierNameFieldName = partChoiceFieldMap.ManufacturerOrSupplierNameFieldName;
-                        modelPartChoiceFieldMap.ManufacturerOrSupplierPartNumberFieldName = partChoiceFieldMap.ManufacturerOrSupplierPartNumberFieldName;
+                        libraryPartChoiceFieldMap.ManufacturerOrSupplierNameFieldName = partChoiceFieldMap.ManufacturerOrSupplierNameFieldName;
+                        libraryPartChoiceFieldMap.ManufacturerOrSupplierPartNumberFieldName = partChoiceFieldMap.ManufacturerOrSupplierPartNumberFieldName;
                     }
                 }
             }

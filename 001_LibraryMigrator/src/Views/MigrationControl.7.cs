@@ -32,8 +32,8 @@ namespace LibraryMigrator.Views
             List<string> folderNameList = new List<string>();
             // This collects the names on the node's own level, including the node itself.
             // Top-level nodes have no parent, so their siblings come from the tree's root
-            // collection. The list is handed to the rename form, presumably so it can reject a
-            // name already used.
+            // collection. The list is handed to the rename form, so it can reject a name already
+            // used on this level.
             TreeListNodes siblingNodeList = node.ParentNode != null ? node.ParentNode.Nodes : this.tlPreview.Nodes;
             for (int i = 0; i < siblingNodeList.Count(); i++)
             {
@@ -66,8 +66,8 @@ namespace LibraryMigrator.Views
             // with a meaning in a pattern is escaped, so "Lib\Caps" turns into ^Lib\\Caps. The match is
             // case-insensitive, so folder paths differing only in case are still treated as the
             // same prefix.
-            var str = "^" + Regex.Escape(oldPath);
-            var regex = new Regex(str, RegexOptions.IgnoreCase);
+            var pattern = "^" + Regex.Escape(oldPath);
+            var regex = new Regex(pattern, RegexOptions.IgnoreCase);
             foreach (var componentHolder in componentHolderList)
             {
                 // A count of 1 replaces only the leading match. For example, with oldPath
@@ -189,8 +189,8 @@ namespace LibraryMigrator.Views
             // maximum height. For example, 5 rows of 20 px give 100 px. With a 200 px maximum, the
             // panel becomes 100 plus the header and padding; with 15 rows it stays at 200 plus the
             // same.
-            int padding = viewInfo.ActualDataRowMinRowHeight;
-            int contentSize = padding * this.gvMigrateLibraries.RowCount;
+            int rowMinHeight = viewInfo.ActualDataRowMinRowHeight;
+            int contentSize = rowMinHeight * this.gvMigrateLibraries.RowCount;
             int nonTableSize = this.pnlSelectedLibrariesHeader.Height + this.gcMigrateLibraries.Padding.Top + this.gcMigrateLibraries.Padding.Bottom;
 
             // Set height of pnlSelectedLibraries.
@@ -339,8 +339,8 @@ namespace LibraryMigrator.Views
         private void GvManufacturerInformation_RowCountChanged(object sender, EventArgs e)
         {
             var viewInfo = this.gvManufacturerInformation.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
-            int padding = viewInfo.ActualDataRowMinRowHeight;
-            int contentHeight = padding * this.gvManufacturerInformation.RowCount;
+            int rowMinHeight = viewInfo.ActualDataRowMinRowHeight;
+            int contentHeight = rowMinHeight * this.gvManufacturerInformation.RowCount;
             // UI rules
             this.btnRemoveManufacturerInfo.Enabled = this.gvManufacturerInformation.RowCount > 0;
 
@@ -358,8 +358,8 @@ namespace LibraryMigrator.Views
         private void GvNamingTemplates_RowCountChanged(object sender, EventArgs e)
         {
             var viewInfo = this.gvNamingTemplates.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
-            int padding = viewInfo.ActualDataRowMinRowHeight;
-            int contentHeight = padding * this.gvNamingTemplates.RowCount;
+            int rowMinHeight = viewInfo.ActualDataRowMinRowHeight;
+            int contentHeight = rowMinHeight * this.gvNamingTemplates.RowCount;
             int nonTableSize = this.pnlNamingTemplatesHeader.Height + 45;
 
             // Set height of pnlNamingTemplates.
