@@ -318,7 +318,7 @@ namespace LibraryMigrator.Views
         {
             // The left area gets what the right panel and splitter leave. Example: 900 - 300 - 4 =
             // 596, giving a header of 586, a grid of 578 and a container of 591.
-            int selectedLibrariesWidth = tplConfigureMigrationLeft.Width - pnlConfigureMigrationRight.Width - splConfigureMigration.Width;
+            int selectedLibrariesWidth = tlpConfigureMigrationLeft.Width - pnlConfigureMigrationRight.Width - splConfigureMigration.Width;
             pnlSelectedLibrariesHeader.Width = selectedLibrariesWidth - 10;
             gcMigrateLibraries.Width = selectedLibrariesWidth - 18;
             scConfigureMigration.Width = selectedLibrariesWidth - 5;

@@ -70,7 +70,7 @@ namespace LibraryMigrator.Views
             btnBackToSelectLibraries = new SimpleButton();
             btnCancel2 = new SimpleButton();
             pnlConfigureMigration = new Panel();
-            tplConfigureMigrationLeft = new TableLayoutPanel();
+            tlpConfigureMigrationLeft = new TableLayoutPanel();
             pnlSelectedLibraries = new Panel();
             gcMigrateLibraries = new GridControl();
             gvMigrateLibraries = new GridView();
@@ -161,7 +161,7 @@ namespace LibraryMigrator.Views
             gcComponentDetails = new GridControl();
             gvComponentDetails = new GridView();
             colComponentDetailsStateImage = new GridColumn();
-            riStateImage2 = new RepositoryItemPictureEdit();
+            riComponentDetailsStateImage = new RepositoryItemPictureEdit();
             colComponentDetailsMessage = new GridColumn();
             tpComponentPartChoices = new DevExpress.XtraTab.XtraTabPage();
             gcPartChoices = new GridControl();
@@ -218,7 +218,7 @@ namespace LibraryMigrator.Views
             pnlFinalReportHolder = new Panel();
             pnlFinalReportHeader = new Panel();
             lblFinalReport = new Label();
-            panelControl1 = new PanelControl();
+            pnlReportButtons = new PanelControl();
             btnShowInVaultExplorer = new SimpleButton();
             bvtiSelectLibraries = new BackstageViewTabItem();
             bvtiConfigureMigration = new BackstageViewTabItem();
@@ -272,7 +272,7 @@ namespace LibraryMigrator.Views
             ((ISupportInitialize)pnlConfigureMigrationButtons).BeginInit();
             pnlConfigureMigrationButtons.SuspendLayout();
             pnlConfigureMigration.SuspendLayout();
-            tplConfigureMigrationLeft.SuspendLayout();
+            tlpConfigureMigrationLeft.SuspendLayout();
             pnlSelectedLibraries.SuspendLayout();
             ((ISupportInitialize)gcMigrateLibraries).BeginInit();
             ((ISupportInitialize)gvMigrateLibraries).BeginInit();
@@ -330,7 +330,7 @@ namespace LibraryMigrator.Views
             tpComponentDetails.SuspendLayout();
             ((ISupportInitialize)gcComponentDetails).BeginInit();
             ((ISupportInitialize)gvComponentDetails).BeginInit();
-            ((ISupportInitialize)riStateImage2).BeginInit();
+            ((ISupportInitialize)riComponentDetailsStateImage).BeginInit();
             tpComponentPartChoices.SuspendLayout();
             ((ISupportInitialize)gcPartChoices).BeginInit();
             ((ISupportInitialize)gvPartChoices).BeginInit();
@@ -363,8 +363,8 @@ namespace LibraryMigrator.Views
             bvccReport.SuspendLayout();
             tlpReport.SuspendLayout();
             pnlFinalReportHeader.SuspendLayout();
-            ((ISupportInitialize)panelControl1).BeginInit();
-            panelControl1.SuspendLayout();
+            ((ISupportInitialize)pnlReportButtons).BeginInit();
+            pnlReportButtons.SuspendLayout();
             pnlStatus.SuspendLayout();
             ((ISupportInitialize)pbcStatus.Properties).BeginInit();
             ((ISupportInitialize)repositoryItemButtonEdit3).BeginInit();
@@ -739,7 +739,7 @@ namespace LibraryMigrator.Views
             // 
             // pnlConfigureMigration
             // 
-            pnlConfigureMigration.Controls.Add(tplConfigureMigrationLeft);
+            pnlConfigureMigration.Controls.Add(tlpConfigureMigrationLeft);
             pnlConfigureMigration.Controls.Add(splConfigureMigration);
             pnlConfigureMigration.Controls.Add(pnlConfigureMigrationRight);
             pnlConfigureMigration.Dock = DockStyle.Fill;
@@ -749,21 +749,21 @@ namespace LibraryMigrator.Views
             pnlConfigureMigration.Size = new Size(804, 616);
             pnlConfigureMigration.TabIndex = 12;
             // 
-            // tplConfigureMigrationLeft
+            // tlpConfigureMigrationLeft
             // 
-            tplConfigureMigrationLeft.ColumnCount = 1;
-            tplConfigureMigrationLeft.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            tplConfigureMigrationLeft.Controls.Add(pnlSelectedLibraries, 0, 0);
-            tplConfigureMigrationLeft.Controls.Add(scConfigureMigration, 0, 1);
-            tplConfigureMigrationLeft.Dock = DockStyle.Fill;
-            tplConfigureMigrationLeft.Location = new Point(0, 0);
-            tplConfigureMigrationLeft.Margin = new Padding(0);
-            tplConfigureMigrationLeft.Name = "tplConfigureMigrationLeft";
-            tplConfigureMigrationLeft.RowCount = 2;
-            tplConfigureMigrationLeft.RowStyles.Add(new RowStyle());
-            tplConfigureMigrationLeft.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
-            tplConfigureMigrationLeft.Size = new Size(579, 616);
-            tplConfigureMigrationLeft.TabIndex = 16;
+            tlpConfigureMigrationLeft.ColumnCount = 1;
+            tlpConfigureMigrationLeft.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            tlpConfigureMigrationLeft.Controls.Add(pnlSelectedLibraries, 0, 0);
+            tlpConfigureMigrationLeft.Controls.Add(scConfigureMigration, 0, 1);
+            tlpConfigureMigrationLeft.Dock = DockStyle.Fill;
+            tlpConfigureMigrationLeft.Location = new Point(0, 0);
+            tlpConfigureMigrationLeft.Margin = new Padding(0);
+            tlpConfigureMigrationLeft.Name = "tlpConfigureMigrationLeft";
+            tlpConfigureMigrationLeft.RowCount = 2;
+            tlpConfigureMigrationLeft.RowStyles.Add(new RowStyle());
+            tlpConfigureMigrationLeft.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            tlpConfigureMigrationLeft.Size = new Size(579, 616);
+            tlpConfigureMigrationLeft.TabIndex = 16;
             // 
             // pnlSelectedLibraries
             // 
@@ -1930,7 +1930,7 @@ namespace LibraryMigrator.Views
             gcComponentDetails.MainView = gvComponentDetails;
             gcComponentDetails.Margin = new Padding(11, 3, 11, 3);
             gcComponentDetails.Name = "gcComponentDetails";
-            gcComponentDetails.RepositoryItems.AddRange(new RepositoryItem[] { riStateImage2 });
+            gcComponentDetails.RepositoryItems.AddRange(new RepositoryItem[] { riComponentDetailsStateImage });
             gcComponentDetails.Size = new Size(576, 134);
             gcComponentDetails.TabIndex = 15;
             gcComponentDetails.ViewCollection.AddRange(new BaseView[] { gvComponentDetails });
@@ -1962,7 +1962,7 @@ namespace LibraryMigrator.Views
             colComponentDetailsStateImage.AppearanceHeader.ForeColor = Color.DimGray;
             colComponentDetailsStateImage.AppearanceHeader.Options.UseForeColor = true;
             colComponentDetailsStateImage.Caption = "StateImage";
-            colComponentDetailsStateImage.ColumnEdit = riStateImage2;
+            colComponentDetailsStateImage.ColumnEdit = riComponentDetailsStateImage;
             colComponentDetailsStateImage.FieldName = "StateImage";
             colComponentDetailsStateImage.Name = "colComponentDetailsStateImage";
             colComponentDetailsStateImage.OptionsColumn.AllowEdit = false;
@@ -1976,9 +1976,9 @@ namespace LibraryMigrator.Views
             colComponentDetailsStateImage.VisibleIndex = 0;
             colComponentDetailsStateImage.Width = 20;
             // 
-            // riStateImage2
+            // riComponentDetailsStateImage
             // 
-            riStateImage2.Name = "riStateImage2";
+            riComponentDetailsStateImage.Name = "riComponentDetailsStateImage";
             // 
             // colComponentDetailsMessage
             // 
@@ -2632,7 +2632,7 @@ namespace LibraryMigrator.Views
             tlpReport.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tlpReport.Controls.Add(pnlFinalReportHolder, 0, 1);
             tlpReport.Controls.Add(pnlFinalReportHeader, 0, 0);
-            tlpReport.Controls.Add(panelControl1, 0, 2);
+            tlpReport.Controls.Add(pnlReportButtons, 0, 2);
             tlpReport.Dock = DockStyle.Fill;
             tlpReport.Location = new Point(0, 0);
             tlpReport.Margin = new Padding(0);
@@ -2680,19 +2680,19 @@ namespace LibraryMigrator.Views
             lblFinalReport.TabIndex = 0;
             lblFinalReport.Text = "Report";
             // 
-            // panelControl1
+            // pnlReportButtons
             // 
-            panelControl1.Appearance.BackColor = SystemColors.Control;
-            panelControl1.Appearance.Options.UseBackColor = true;
-            panelControl1.BorderStyle = BorderStyles.NoBorder;
-            panelControl1.Controls.Add(btnShowInVaultExplorer);
-            panelControl1.Dock = DockStyle.Fill;
-            panelControl1.Location = new Point(6, 622);
-            panelControl1.Margin = new Padding(0);
-            panelControl1.Name = "panelControl1";
-            panelControl1.Padding = new Padding(8, 11, 9, 6);
-            panelControl1.Size = new Size(804, 40);
-            panelControl1.TabIndex = 14;
+            pnlReportButtons.Appearance.BackColor = SystemColors.Control;
+            pnlReportButtons.Appearance.Options.UseBackColor = true;
+            pnlReportButtons.BorderStyle = BorderStyles.NoBorder;
+            pnlReportButtons.Controls.Add(btnShowInVaultExplorer);
+            pnlReportButtons.Dock = DockStyle.Fill;
+            pnlReportButtons.Location = new Point(6, 622);
+            pnlReportButtons.Margin = new Padding(0);
+            pnlReportButtons.Name = "pnlReportButtons";
+            pnlReportButtons.Padding = new Padding(8, 11, 9, 6);
+            pnlReportButtons.Size = new Size(804, 40);
+            pnlReportButtons.TabIndex = 14;
             // 
             // btnShowInVaultExplorer
             // 
@@ -3057,7 +3057,7 @@ namespace LibraryMigrator.Views
             ((ISupportInitialize)pnlConfigureMigrationButtons).EndInit();
             pnlConfigureMigrationButtons.ResumeLayout(false);
             pnlConfigureMigration.ResumeLayout(false);
-            tplConfigureMigrationLeft.ResumeLayout(false);
+            tlpConfigureMigrationLeft.ResumeLayout(false);
             pnlSelectedLibraries.ResumeLayout(false);
             ((ISupportInitialize)gcMigrateLibraries).EndInit();
             ((ISupportInitialize)gvMigrateLibraries).EndInit();
@@ -3124,7 +3124,7 @@ namespace LibraryMigrator.Views
             tpComponentDetails.ResumeLayout(false);
             ((ISupportInitialize)gcComponentDetails).EndInit();
             ((ISupportInitialize)gvComponentDetails).EndInit();
-            ((ISupportInitialize)riStateImage2).EndInit();
+            ((ISupportInitialize)riComponentDetailsStateImage).EndInit();
             tpComponentPartChoices.ResumeLayout(false);
             ((ISupportInitialize)gcPartChoices).EndInit();
             ((ISupportInitialize)gvPartChoices).EndInit();
@@ -3161,8 +3161,8 @@ namespace LibraryMigrator.Views
             tlpReport.ResumeLayout(false);
             pnlFinalReportHeader.ResumeLayout(false);
             pnlFinalReportHeader.PerformLayout();
-            ((ISupportInitialize)panelControl1).EndInit();
-            panelControl1.ResumeLayout(false);
+            ((ISupportInitialize)pnlReportButtons).EndInit();
+            pnlReportButtons.ResumeLayout(false);
             pnlStatus.ResumeLayout(false);
             pnlStatus.PerformLayout();
             ((ISupportInitialize)pbcStatus.Properties).EndInit();

@@ -33,7 +33,7 @@ namespace LibraryMigrator.Views
         private DevExpress.XtraEditors.SimpleButton btnBackToSelectLibraries;
         private DevExpress.XtraEditors.SimpleButton btnCancel2;
         private System.Windows.Forms.Panel pnlConfigureMigration;
-        private System.Windows.Forms.TableLayoutPanel tplConfigureMigrationLeft;
+        private System.Windows.Forms.TableLayoutPanel tlpConfigureMigrationLeft;
         private System.Windows.Forms.Panel pnlSelectedLibraries;
         private DevExpress.XtraGrid.GridControl gcMigrateLibraries;
         private DevExpress.XtraGrid.Views.Grid.GridView gvMigrateLibraries;
@@ -124,7 +124,7 @@ namespace LibraryMigrator.Views
         private DevExpress.XtraGrid.GridControl gcComponentDetails;
         private DevExpress.XtraGrid.Views.Grid.GridView gvComponentDetails;
         private DevExpress.XtraGrid.Columns.GridColumn colComponentDetailsStateImage;
-        private DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit riStateImage2;
+        private DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit riComponentDetailsStateImage;
         private DevExpress.XtraGrid.Columns.GridColumn colComponentDetailsMessage;
         private DevExpress.XtraTab.XtraTabPage tpComponentPartChoices;
         private DevExpress.XtraGrid.GridControl gcPartChoices;
@@ -181,7 +181,7 @@ namespace LibraryMigrator.Views
         private System.Windows.Forms.Panel pnlFinalReportHolder;
         private System.Windows.Forms.Panel pnlFinalReportHeader;
         private System.Windows.Forms.Label lblFinalReport;
-        private DevExpress.XtraEditors.PanelControl panelControl1;
+        private DevExpress.XtraEditors.PanelControl pnlReportButtons;
         private DevExpress.XtraEditors.SimpleButton btnShowInVaultExplorer;
         private DevExpress.XtraBars.Ribbon.BackstageViewTabItem bvtiSelectLibraries;
         private DevExpress.XtraBars.Ribbon.BackstageViewTabItem bvtiConfigureMigration;
