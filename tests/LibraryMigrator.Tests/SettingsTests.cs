@@ -7,7 +7,7 @@ namespace LibraryMigrator.Tests
 {
     public class SettingsTests
     {
-        // MigrationControl.7.cs GvMigrateLibraries_RowCellClick on a library whose settings the user changed.
+        // MigrationControl.EventHandlers.cs GvMigrateLibraries_RowCellClick on a library whose settings the user changed.
         [Fact]
         public void ResetToDefaultGivesBackTheBackedUpSettings()
         {
@@ -46,7 +46,7 @@ namespace LibraryMigrator.Tests
             }
         }
 
-        // MigrationControl.2.cs FillAllLibrariesNodeSettings and MigrationControl.6.cs
+        // MigrationControl.SelectLibraries.cs FillAllLibrariesNodeSettings and MigrationControl.DetailsMappingsReport.cs
         // GvParameterMapping_CellValueChanged find a library's mapping by the key of the
         // "<All Libraries>" row's copy; the library adds its mappings with an empty key.
         [Fact]

@@ -29,7 +29,7 @@ namespace LibraryMigrator.Tests
         /// <summary>
         /// Registers the data files with the host, picks their libraries from the registered list
         /// (MigrationControl.Initialize) and loads them as Next does
-        /// (MigrationControl.2.cs PrepareConfigureMigrationLibraryList), default settings included.
+        /// (MigrationControl.SelectLibraries.cs PrepareConfigureMigrationLibraryList), default settings included.
         /// </summary>
         public static List<Library> LoadLibraries(params string[] files)
         {
@@ -57,8 +57,8 @@ namespace LibraryMigrator.Tests
         }
 
         /// <summary>
-        /// What Next to the preview does (MigrationControl.2.cs BtnGoToPreview_Click, no dialog:
-        /// type names and folders of the components; MigrationControl.4.cs PrepareComponentsToMigrate).
+        /// What Next to the preview does (MigrationControl.SelectLibraries.cs BtnGoToPreview_Click, no dialog:
+        /// type names and folders of the components; MigrationControl.ConfigureMigration.cs PrepareComponentsToMigrate).
         /// </summary>
         public static void Analyse(List<Library> libraries)
         {
