@@ -81,8 +81,7 @@ namespace PartCatalog.Contracts.Fault
     public class BaseFaultException<T> : System.ServiceModel.FaultException<T> where T : BaseFault
     {
         /// <summary>
-        /// Both overloads dereference detail, so passing a null detail throws before the fault is
-        /// created.
+        /// The detail is dereferenced, so passing a null detail throws before the fault is created.
         /// </summary>
         public BaseFaultException(T detail)
             : base(detail, new System.ServiceModel.FaultReason(detail.ToString()))

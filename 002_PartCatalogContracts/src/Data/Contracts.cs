@@ -1,5 +1,6 @@
 namespace PartCatalog.Contracts.Data
 {
+    using System.Collections.Generic;
     using System.Runtime.Serialization;
 
     /// <summary>
@@ -24,7 +25,7 @@ namespace PartCatalog.Contracts.Data
         /// The manufacturer parts.
         /// </value>
         [DataMember]
-        public System.Collections.Generic.List<PartCatalog.Contracts.Data.ManufacturerPart> ManufacturerParts { get; set; }
+        public List<ManufacturerPart> ManufacturerParts { get; set; }
     }
 }
 
